@@ -2,16 +2,10 @@ using UnityEngine;
 using System.Collections;
 using System;
 using UnityEngine.SocialPlatforms.Impl;
-using Boomlagoon.JSON;
 using UnityEngine.UI;
 
 public partial class BunnyKiller : MonoBehaviour
 {
-    public string[] langue;
-    public BoxCollider2D collider2D;
-    public bool isMusicMuted;
-    Text enemyHP;
-    Image enemyHPBar;
 
     public void showChoseLangue()
     {

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 public partial class BunnyKiller : MonoBehaviour {
 
-    public string convertDouble(double toConvert, double longueur)
+    public string convertDouble(double toConvert, double longueur = 10)
 	{
 		string nombre = toConvert.ToString();
         bool isInv = false;

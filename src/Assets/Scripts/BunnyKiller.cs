@@ -773,7 +773,7 @@ public partial class BunnyKiller : MonoBehaviour
 	{	
 
 		Application.ExternalEval("if(typeof(kongregateUnitySupport) != 'undefined'){" +
-			" kongregateUnitySupport.initAPI('MyUnityObject', 'OnKongregateAPILoaded');" +
+			" kongregateUnitySupport.initAPI('BunnyKiller', 'OnKongregateAPILoaded');" +
 			"};"); 
 
 		GameObject.Find ("LuckPuitButton").transform.localScale = new Vector3 (0, 0, 1);;
