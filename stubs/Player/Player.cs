@@ -42,8 +42,17 @@ public class Player
 	public List<string> Run(string line)
 	{
 		Output.Clear();
-		var words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
-		string command = words.Length > 0 ? words[0] : "", target = words.Length > 1 ? words[1] : null, rest = words.Length > 2 ? words[2] : null;
+		var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		string command = words.Length > 0 ? words[0] : "", target = words.Length > 1 ? words[1] : null, rest = null;
+		// An object's name may hold spaces ("Carotte(Clone) 0"): the longest run of words that names an object.
+		for (int n = words.Length - 1; n > 1; n--)
+			if (Engine.Objects.Any(o => o.name == string.Join(" ", words, 1, n)))
+			{
+				target = string.Join(" ", words, 1, n);
+				break;
+			}
+		int used = target == null ? 1 : 1 + target.Split(' ').Length;
+		if (words.Length > used) rest = string.Join(" ", words, used, words.Length - used);
 		float seconds = 0;
 		if (command == "tap" && target != null) Send(target, "OnMouseDown", null);
 		else if (command == "hover" && target != null) Send(target, "OnMouseOver", null);

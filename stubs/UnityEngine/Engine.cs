@@ -15,10 +15,12 @@ namespace UnityEngine
 		internal class Timer { public MonoBehaviour target; public string method; public float at, repeat; }
 
 		internal static List<GameObject> objects = new List<GameObject>();
+		static Dictionary<string, List<GameObject>> byName = new Dictionary<string, List<GameObject>>();
 		internal static List<Timer> timers = new List<Timer>();
 		internal static List<(MonoBehaviour owner, Coroutine routine)> coroutines = new List<(MonoBehaviour, Coroutine)>();
 		internal static int sceneToLoad = -1;
 		static List<string[]> inspector = new List<string[]>();
+		static Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
 		/// <summary>src/Assets: the inspector data (Inspector.txt) and Resources/ are read from there.</summary>
 		public static string AssetsFolder;
@@ -31,16 +33,29 @@ namespace UnityEngine
 
 		internal static void Request(string what) => Host(what);
 
-		internal static GameObject Find(string name) =>
-			objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy) ?? objects.FirstOrDefault(o => o.name == name) ?? new GameObject(name);
+		internal static GameObject Find(string name) => byName.TryGetValue(name, out var named) && named.Count > 0
+			? named.FirstOrDefault(o => o.activeInHierarchy) ?? named[0] : new GameObject(name);
+
+		internal static void Add(GameObject go)
+		{
+			objects.Add(go);
+			if (!byName.TryGetValue(go.name, out var named)) byName[go.name] = named = new List<GameObject>();
+			named.Add(go);
+		}
+
+		internal static void Remove(GameObject go)
+		{
+			objects.Remove(go);
+			if (byName.TryGetValue(go.name, out var named)) named.Remove(go);
+		}
 
 		/// <summary>Builds scene 0 from Inspector.txt: objects in file order (their start order), parents, tags, components and field values.</summary>
 		public static void LoadScene()
 		{
-			objects.Clear(); timers.Clear(); coroutines.Clear(); sceneToLoad = -1;
+			objects.Clear(); byName.Clear(); timers.Clear(); coroutines.Clear(); sceneToLoad = -1;
 			inspector = File.ReadAllLines(Path.Combine(AssetsFolder, "Inspector.txt"))
 				.Where(l => l.Trim().Length > 0 && !l.TrimStart().StartsWith("//"))
-				.Select(l => l.Split('|').Select(p => p.Trim()).ToArray()).ToList();
+				.SelectMany(Expand).Select(l => l.Split('|').Select(p => p.Trim()).ToArray()).ToList();
 			foreach (var line in inspector.Where(l => l[0] != "" && l[0] != "*"))
 			{
 				var go = objects.LastOrDefault(o => o.name == line[0]) ?? new GameObject(line[0]);
@@ -48,6 +63,33 @@ namespace UnityEngine
 				if (line.Length > 2 && line[2] != "") go.tag = line[2];
 				foreach (var type in line.Skip(3).Where(t => t != "")) AddComponent(go, FindType(type));
 			}
+			// The children of "Resources" are prefabs: out of the scene, for Resources.Load and Instantiate.
+			prefabs.Clear();
+			foreach (Transform prefab in Find("Resources").transform) prefabs[prefab.gameObject.name] = prefab.gameObject;
+			Out(Find("Resources"));
+		}
+
+		static void Out(GameObject go)
+		{
+			Remove(go);
+			foreach (Transform child in go.transform) Out(child.gameObject);
+		}
+
+		/// <summary>A line naming a range, "Pompon{0..99}", stands for one line a number.</summary>
+		static IEnumerable<string> Expand(string line)
+		{
+			var m = System.Text.RegularExpressions.Regex.Match(line, @"\{(\d+)\.\.(\d+)\}");
+			if (!m.Success) return new[] { line };
+			return Enumerable.Range(int.Parse(m.Groups[1].Value), int.Parse(m.Groups[2].Value) - int.Parse(m.Groups[1].Value) + 1)
+				.Select(i => line.Replace(m.Value, i.ToString()));
+		}
+
+		internal static GameObject Prefab(string name)
+		{
+			if (prefabs.TryGetValue(name, out var prefab)) return prefab;
+			prefab = new GameObject(name);
+			Remove(prefab);
+			return prefab;
 		}
 
 		static Type FindType(string name) =>
@@ -102,10 +144,16 @@ namespace UnityEngine
 			return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 		}
 
-		internal static GameObject Clone(GameObject original)
+		/// <summary>Instantiate: a copy of the object, its serialized field values and its children.</summary>
+		internal static GameObject Clone(GameObject original, string name = null)
 		{
-			var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
-			foreach (var c in original.components.Where(c => !(c is Transform))) AddComponent(copy, c.GetType());
+			var copy = new GameObject(name ?? original.name + "(Clone)") { tag = original.tag };
+			foreach (var c in original.components.Where(c => !(c is Transform)))
+			{
+				var added = AddComponent(copy, c.GetType());
+				foreach (var f in Fields(c.GetType())) f.SetValue(added, f.GetValue(c));
+			}
+			foreach (Transform child in original.transform) Clone(child.gameObject, child.gameObject.name).transform.SetParent(copy.transform);
 			return copy;
 		}
 
@@ -116,7 +164,7 @@ namespace UnityEngine
 			go.destroyed = true;
 			go.components.ForEach(c => c.destroyed = true);
 			go.transform.SetParent(null);
-			objects.Remove(go);
+			Remove(go);
 		}
 
 		internal static void Schedule(MonoBehaviour target, string method, float delay, float repeat) =>

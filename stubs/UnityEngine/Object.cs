@@ -43,7 +43,7 @@ namespace UnityEngine
 			transform = new Transform();
 			transform.owner = this;
 			components.Add(transform);
-			Engine.objects.Add(this);
+			Engine.Add(this);
 		}
 
 		public static GameObject Find(string name) => Engine.Find(name);

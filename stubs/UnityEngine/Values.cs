@@ -185,7 +185,7 @@ namespace UnityEngine
 		public string text { get; internal set; }
 	}
 
-	/// <summary>Resources: a TextAsset from Assets/Resources/NAME.txt; any other asset (a prefab) is a blank placeholder object outside the scene.</summary>
+	/// <summary>Resources: a TextAsset from Assets/Resources/NAME.txt; a prefab is the object of that name under "Resources" in the inspector data, or else a blank placeholder object, out of the scene.</summary>
 	public static class Resources
 	{
 		public static Object Load(string path) => Load(path, typeof(Object));
@@ -193,10 +193,7 @@ namespace UnityEngine
 		{
 			var file = System.IO.Path.Combine(Engine.AssetsFolder, "Resources", path + ".txt");
 			if (System.IO.File.Exists(file) && type != typeof(GameObject)) return new TextAsset { name = path, text = System.IO.File.ReadAllText(file) };
-			if (type != typeof(GameObject) && type != typeof(Object)) return null;
-			var prefab = new GameObject(path);
-			Engine.objects.Remove(prefab);
-			return prefab;
+			return type == typeof(GameObject) || type == typeof(Object) ? Engine.Prefab(path) : null;
 		}
 	}
 }

@@ -421,7 +421,6 @@ public partial class BunnyKiller : MonoBehaviour {
                 poolPomponsTexts[newVal].GetComponentInChildren<DamageText>().progDelete();
             }
 
-            StartCoroutine("addPomponsTotal", valeurTotal);
         }
         
     }
