@@ -250,6 +250,7 @@ public partial class BunnyKiller : MonoBehaviour {
             }
             else
             {
+                voeuPuitBonus = 0;
                 GameObject.Find("VoeuSur").transform.localScale = new Vector3(0f, 0f, 1f);
                 if (!isForKongregate)
                 {
