@@ -186,6 +186,7 @@ public class pompon : MonoBehaviour {
 	}
 
 	public void pickUp(){
+		valeur = 0; //le total est ajoute par ramasserPompons
 		Invoke ("delete",0.3f);
 		pickedUp = true;
 	}
