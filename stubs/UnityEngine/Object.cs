@@ -12,7 +12,7 @@ namespace UnityEngine
 
 	public class Object
 	{
-		public string name = "";
+		public virtual string name { get; set; } = "";
 		internal bool destroyed;
 
 		public static Object Instantiate(Object original) => Engine.Clone((GameObject)original);
@@ -67,6 +67,7 @@ namespace UnityEngine
 	{
 		internal GameObject owner;
 		public GameObject gameObject => owner;
+		public override string name { get => owner.name; set => owner.name = value; }
 		public Transform transform => owner.transform;
 		public string tag { get => owner.tag; set => owner.tag = value; }
 		public T GetComponent<T>() where T : Component => owner.GetComponent<T>();

@@ -421,6 +421,7 @@ public partial class BunnyKiller : MonoBehaviour {
                 poolPomponsTexts[newVal].GetComponentInChildren<DamageText>().progDelete();
             }
 
+            StartCoroutine("addPomponsTotal", valeurTotal);
         }
         
     }
