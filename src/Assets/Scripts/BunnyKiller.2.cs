@@ -227,16 +227,6 @@ public partial class BunnyKiller : MonoBehaviour
 						upgradeButton.lapinLife = upgradeButton.lapinLife * upgradeButton.effectAugmentation;
 					}
 				}
-				//Critique Chance
-				if(upgradeButton.critChance > 0)
-				{
-					
-					currentCritChance = currentCritChance + upgradeButton.critChance;
-					if(upgradeButton.effectAugmentation > 0)
-					{
-						upgradeButton.critChance = upgradeButton.critChance * upgradeButton.effectAugmentation;
-					}
-				}
 				//Combo
 				if(upgradeButton.tempsComboAdded > 0)
 				{
