@@ -30,6 +30,14 @@ public class StartTests
 	}
 
 	[Fact]
+	public void J2_TheLanguageChangedLaterSwitchesTheTexts()
+	{
+		using var game = new Game("string Language=EN");
+		game.Run("call BunnyKiller showMenu", "call BunnyKiller showChoseLangue", "call BunnyKiller choisirLangue FR", "call BunnyKiller validerChoseLangue");
+		Assert.Equal(File.ReadAllLines(Path.Combine(UnityEngine.Engine.AssetsFolder, "Resources", "LangueFR.txt"))[310], Game.Text("JardinB"));
+	}
+
+	[Fact]
 	public void J3_TapLowersTheRabbitsLife()
 	{
 		using var game = new Game("string Language=EN");
