@@ -64,7 +64,7 @@ public class ShopTests
 		int level = m.currentLevel;
 		game.Run("call BunnyKiller activatePower 4", "wait 1.5");
 		Assert.Equal(level - 10, m.currentLevel);
-		game.Run("call BunnyKiller activatePower 6", "wait 2");
+		game.Run("call BunnyKiller activatePower 6", "wait 2.5"); // meteor at +1.3 s, next rabbit 0.7 s later: exactly 2 s is a float-rounding coin toss
 		Assert.Equal(level - 9, m.currentLevel); // the meteor killed the rabbit
 		Assert.StartsWith("59m", Game.Text("Power6cdText"));
 		game.Run("wait 1", "call BunnyKiller activatePower 3", "tap BunnyKiller");
