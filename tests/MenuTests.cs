@@ -99,7 +99,7 @@ public class MenuTests
 		for (int i = 1; i <= 6; i++)
 		{
 			int left = PlayerPrefs.GetInt("Power" + i + "TimeLeft");
-			Assert.InRange(left, 40, 50);   // 170 s less the 2 minutes away
+			Assert.InRange(left, 40, 51);   // 170 s less the 2 minutes away (the saved time drops its milliseconds)
 			Assert.Equal(game.Main.convertToTime(left), Game.Text("Power" + i + "cdText"));
 		}
 		// 50 s to the next carrot, then one every 50 s (1728 planted a day): 2 carrots in 2 minutes
