@@ -23,7 +23,7 @@ public class Player
 		PlayerPrefs.File = prefsFile;
 		PlayerPrefs.Reload();
 		Engine.QuitRequested = false;
-		Engine.LoadScene();
+		Engine.StartGame();
 		Engine.Frame(Engine.FrameTime);
 		Changes();
 	}

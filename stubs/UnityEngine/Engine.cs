@@ -49,6 +49,13 @@ namespace UnityEngine
 			if (byName.TryGetValue(go.name, out var named)) named.Remove(go);
 		}
 
+		/// <summary>A start of the game: time from 0, then scene 0.</summary>
+		public static void StartGame()
+		{
+			Time.time = 0;
+			LoadScene();
+		}
+
 		/// <summary>Builds scene 0 from Inspector.txt: objects in file order (their start order), parents, tags, components and field values.</summary>
 		public static void LoadScene()
 		{
