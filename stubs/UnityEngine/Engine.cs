@@ -20,6 +20,9 @@ namespace UnityEngine
 		internal static List<(MonoBehaviour owner, Coroutine routine)> coroutines = new List<(MonoBehaviour, Coroutine)>();
 		internal static int sceneToLoad = -1;
 		static List<string[]> inspector = new List<string[]>();
+		// The inspector's field values by object and component type, read once a load.
+		static Dictionary<(string obj, string type), List<string[]>> values = new Dictionary<(string, string), List<string[]>>();
+		static Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 		static Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
 		/// <summary>src/Assets: the inspector data (Inspector.txt) and Resources/ are read from there.</summary>
@@ -63,9 +66,20 @@ namespace UnityEngine
 			inspector = File.ReadAllLines(Path.Combine(AssetsFolder, "Inspector.txt"))
 				.Where(l => l.Trim().Length > 0 && !l.TrimStart().StartsWith("//"))
 				.SelectMany(Expand).Select(l => l.Split('|').Select(p => p.Trim()).ToArray()).ToList();
+			// Inspector values: a line "| Type | field | value" under the object's line, or "* | Object | Type | field | value" anywhere.
+			values.Clear();
+			string current = null;
+			foreach (var line in inspector)
+			{
+				if (line[0] != "" && line[0] != "*") { current = line[0]; continue; }
+				var (obj, rest) = line[0] == "*" ? (line[1], line.Skip(2).ToArray()) : (current, line.Skip(1).ToArray());
+				if (rest.Length < 3) continue;
+				if (!values.TryGetValue((obj, rest[0]), out var fields)) values[(obj, rest[0])] = fields = new List<string[]>();
+				fields.Add(rest);
+			}
 			foreach (var line in inspector.Where(l => l[0] != "" && l[0] != "*"))
 			{
-				var go = objects.LastOrDefault(o => o.name == line[0]) ?? new GameObject(line[0]);
+				var go = byName.TryGetValue(line[0], out var named) && named.Count > 0 ? named[^1] : new GameObject(line[0]);
 				if (line.Length > 1 && line[1] != "") go.transform.SetParent(Find(line[1]).transform);
 				if (line.Length > 2 && line[2] != "") go.tag = line[2];
 				foreach (var type in line.Skip(3).Where(t => t != "")) AddComponent(go, FindType(type));
@@ -113,16 +127,12 @@ namespace UnityEngine
 				if (f.FieldType == typeof(string)) f.SetValue(c, "");
 				else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 			}
-			// Inspector values: a line "| Type | field | value" under the object's line, or "* | Object | Type | field | value" anywhere.
-			string current = null;
-			foreach (var line in inspector)
-			{
-				if (line[0] != "" && line[0] != "*") { current = line[0]; continue; }
-				var (obj, rest) = line[0] == "*" ? (line[1], line.Skip(2).ToArray()) : (current, line.Skip(1).ToArray());
-				if (obj != go.name || rest.Length < 3 || rest[0] != type.Name) continue;
-				var field = Fields(type).FirstOrDefault(f => f.Name == rest[1]) ?? throw new ArgumentException(type.Name + " has no field " + rest[1]);
-				field.SetValue(c, Parse(string.Join("|", rest.Skip(2)), field.FieldType));
-			}
+			if (values.TryGetValue((go.name, type.Name), out var lines))
+				foreach (var rest in lines)
+				{
+					var field = Fields(type).FirstOrDefault(f => f.Name == rest[1]) ?? throw new ArgumentException(type.Name + " has no field " + rest[1]);
+					field.SetValue(c, Parse(string.Join("|", rest.Skip(2)), field.FieldType));
+				}
 			return c;
 		}
 
@@ -194,8 +204,7 @@ namespace UnityEngine
 		/// <summary>Calls a method by name on a behaviour, private ones included, as Unity's messages do.</summary>
 		public static object Call(MonoBehaviour target, string method, object value = null)
 		{
-			var m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.Where(x => x.Name == method && x.GetParameters().Length == (value == null ? 0 : 1)).FirstOrDefault();
+			var m = Methods(target, method).FirstOrDefault(x => x.GetParameters().Length == (value == null ? 0 : 1));
 			if (m == null) throw new MissingMethodException(target.GetType().Name + " has no method " + method);
 			object arg = value != null ? Convert.ChangeType(value, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) : null;
 			try { return m.Invoke(target, value == null ? null : new[] { arg }); }
@@ -208,7 +217,7 @@ namespace UnityEngine
 			bool found = false;
 			foreach (var b in go.components.OfType<MonoBehaviour>().ToList())
 			{
-				if (!b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Any(m => m.Name == method)) continue;
+				if (Methods(b, method).Length == 0) continue;
 				found = true;
 				Safely(b, method, () => Call(b, method, value));
 			}
@@ -221,7 +230,15 @@ namespace UnityEngine
 			catch (Exception e) { Host("error: " + b.gameObject.name + "." + what + ": " + e.GetType().Name + ": " + e.Message); return false; }
 		}
 
-		static bool Has(MonoBehaviour b, string method) => b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null;
+		/// <summary>The methods of that name of a behaviour's class, private ones included, looked up once a class.</summary>
+		static MethodInfo[] Methods(MonoBehaviour b, string method)
+		{
+			if (!methods.TryGetValue((b.GetType(), method), out var found))
+				methods[(b.GetType(), method)] = found = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Where(m => m.Name == method).ToArray();
+			return found;
+		}
+
+		static bool Has(MonoBehaviour b, string method) => Methods(b, method).Any(m => m.GetParameters().Length == 0);
 
 		static bool Live(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
 
