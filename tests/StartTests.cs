@@ -20,6 +20,7 @@ public class StartTests
 		using var game = new Game();
 		var french = File.ReadAllLines(Path.Combine(UnityEngine.Engine.AssetsFolder, "Resources", "LangueFR.txt"));
 		Assert.Equal(1f, UnityEngine.GameObject.Find("CanvasAskLangage").transform.localScale.x);
+		Assert.Equal("0", Game.Text("CarotteNombre"));
 		game.Run("call BunnyKiller choisirLangue FR", "call BunnyKiller validerChoseLangue");
 		Assert.Equal(french[350], Game.Text("LangueChosen"));
 		Assert.Equal(0f, UnityEngine.GameObject.Find("CanvasAskLangage").transform.localScale.x);
@@ -45,6 +46,17 @@ public class StartTests
 		game.Run("tap BunnyKiller");
 		Assert.Equal(before - game.Main.damage, game.Main.currentEnemyLife);
 		Assert.Equal(game.Main.convertDouble(game.Main.currentEnemyLife, 1) + game.Main.langue[92], Game.Text("EnemyHP"));
+	}
+
+	[Fact]
+	public void TapsDoNotReachTheRabbitDuringTheLanguageChoiceOrWithTheMenuOpen()
+	{
+		using var game = new Game();
+		double life = game.Main.currentEnemyLife;
+		game.Run("tap BunnyKiller", "call BunnyKiller choisirLangue EN", "call BunnyKiller validerChoseLangue", "call BunnyKiller showMenu", "tap BunnyKiller");
+		Assert.Equal(life, game.Main.currentEnemyLife);
+		game.Run("call BunnyKiller closeMenu", "tap BunnyKiller");
+		Assert.Equal(life - game.Main.damage, game.Main.currentEnemyLife);
 	}
 
 	[Fact]

@@ -54,8 +54,12 @@ public class Player
 		int used = target == null ? 1 : 1 + target.Split(' ').Length;
 		if (words.Length > used) rest = string.Join(" ", words, used, words.Length - used);
 		float seconds = 0;
-		if (command == "tap" && target != null) Send(target, "OnMouseDown", null);
-		else if (command == "hover" && target != null) Send(target, "OnMouseOver", null);
+		if ((command == "tap" || command == "hover") && target != null)
+		{
+			// A tap or a finger passing reaches an object only through an enabled collider, or one with none.
+			var colliders = GameObject.Find(target).GetComponents<Collider2D>();
+			if (colliders.Length == 0 || colliders.Any(c => c.enabled)) Send(target, command == "tap" ? "OnMouseDown" : "OnMouseOver", null);
+		}
 		else if (command == "call" && rest != null)
 		{
 			var call = rest.Split(' ', 2);
