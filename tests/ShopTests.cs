@@ -42,6 +42,21 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void J11_CarrotValueBoughtIsShownKeptAfterARestartAndGoneAfterAReborn()
+	{
+		using var game = new Game("string Language=EN\nstring carottes=1000\nint Level=1\nint LevelMax=101");
+		game.Run("call BunnyKiller goToShop", "call BunnyKiller showInfo 3");
+		string announced = game.Main.langue[298] + Game.Text("InfoAfter2");
+		game.Run("call BunnyKiller closeInfo true", "call BunnyKiller buyUpgrade 3", "call BunnyKiller quitShop", "call BunnyKiller showStats");
+		Assert.Equal(announced, Game.Text("ValeursDesCarottesStats"));
+		game.Restart();
+		game.Run("call BunnyKiller askRateNow", "call BunnyKiller showStats"); // the thanks' carrots are worth it too
+		Assert.Equal(announced, Game.Text("ValeursDesCarottesStats"));
+		game.Run("call BunnyKiller quitStats", "call BunnyKiller showMenu", "call BunnyKiller showReborn", "call BunnyKiller showRebornBonuses", "call BunnyKiller reborn", "wait 2");
+		Assert.Equal(game.Main.baseValeurCarottes, game.Main.currentValeurCarottes);
+	}
+
+	[Fact]
 	public void J12_PowersActThenCoolDown()
 	{
 		using var game = new Game("string Language=EN\nstring carottes=1000000\nint Level=101\nint LevelMax=101\nint Power6TimeLeft=-1");
@@ -74,24 +89,25 @@ public class ShopTests
 	[Fact]
 	public void J14_CoutureSpendsPomponsAndKeepsItsEffects()
 	{
-		using var game = new Game("string Language=EN\nstring pompons=3\nstring carottes=100");
+		using var game = new Game("string Language=EN\nstring pompons=4\nstring carottes=100");
 		var m = game.Main;
 		game.Run("call BunnyKiller goToCouture");
 		Assert.Equal("1", Game.Text("Price100"));
 		game.Run("call BunnyKiller buyUpgrade 100");
 		Assert.Equal(2, m.damage);
-		Assert.Equal(2, m.nombrePompons);
+		Assert.Equal(3, m.nombrePompons);
 		Assert.Equal("1", PlayerPrefs.GetString("100Effect"));
 		Assert.Equal("2", Game.Text("Price100"));
-		game.Run("call BunnyKiller buyUpgrade 102", "call BunnyKiller buyUpgrade 104");
+		game.Run("call BunnyKiller buyUpgrade 102", "call BunnyKiller buyUpgrade 104", "call BunnyKiller buyUpgrade 105");
 		Assert.Equal(3, m.currentComboMaxTime);
+		Assert.Equal(3, m.damage);
 		Assert.Equal(150, m.nombreCarottes);
 		Assert.Equal(0, m.nombrePompons);
 		Assert.False(Buyable("100"));
 		game.Run("call BunnyKiller quitCouture");
 		Assert.Equal(20f, GameObject.Find("Couture").transform.localPosition.x);
 		game.Restart();
-		Assert.Equal(2, game.Main.damage);
+		Assert.Equal(3, game.Main.damage);
 		Assert.Equal("2", Game.Text("Price100"));
 	}
 

@@ -66,11 +66,12 @@ public class StartTests
 		for (int i = 0; i < 5; i++) game.Run("tap BunnyKiller");
 		game.Run("wait 6");
 		Assert.Equal(2, game.Main.currentLevel);
-		double carrots = game.Main.nombreCarottes;
+		double carrots = game.Main.nombreCarottes, value = game.Main.currentValeurCarottes;
 		Assert.True(carrots > 0);
 		game.Restart();
 		Assert.Equal(2, game.Main.currentLevel);
 		Assert.Equal(carrots, game.Main.nombreCarottes);
+		Assert.Equal(value, game.Main.currentValeurCarottes);
 		Assert.Equal("Level 2", Game.Text("Level"));
 	}
 }

@@ -114,6 +114,10 @@ public partial class BunnyKiller: MonoBehaviour {
 		if(PlayerPrefs.GetString("101Effect")!= string.Empty){
 			bonusQquitsTemporaire += double.Parse(PlayerPrefs.GetString("101Effect"));
 		}
+		//Valeur des carottes achetée dans la boutique
+		if(PlayerPrefs.GetString("3Effect")!= string.Empty){
+			bonusQquitsTemporaire += double.Parse(PlayerPrefs.GetString("3Effect"));
+		}
 
 		//Réussite du Puit, Carotte temporairement plus importante
 		if(PlayerPrefs.GetString("ValeurFromPuit")!= string.Empty){

@@ -565,6 +565,9 @@ public partial class BunnyKiller : MonoBehaviour {
 			if (PlayerPrefs.GetString ("101Effect") != string.Empty) {
 				extraValue += (double.Parse (PlayerPrefs.GetString ("101Effect")));
 			}
+			if (PlayerPrefs.GetString ("3Effect") != string.Empty) {
+				extraValue += (double.Parse (PlayerPrefs.GetString ("3Effect")));
+			}
 		
 			if (PlayerPrefs.GetString ("ValeurFromPuit") != string.Empty) {
 				extraValue += (double.Parse (PlayerPrefs.GetString ("ValeurFromPuit")));

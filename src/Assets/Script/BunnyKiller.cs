@@ -464,6 +464,9 @@ public partial class BunnyKiller : MonoBehaviour {
 		if (PlayerPrefs.GetString ("101Effect") != string.Empty) {
 			bonus += Double.Parse (PlayerPrefs.GetString ("101Effect"));
 		}
+		if (PlayerPrefs.GetString ("3Effect") != string.Empty) {
+			bonus += Double.Parse (PlayerPrefs.GetString ("3Effect"));
+		}
 		if (PlayerPrefs.GetString ("ValeurFromPuit") != string.Empty) {
 			bonus += Double.Parse (PlayerPrefs.GetString ("ValeurFromPuit"));
 		}

@@ -188,6 +188,25 @@ public partial class BunnyKiller : MonoBehaviour
 						upgradeButton.damageMultiplicator = upgradeButton.damageMultiplicator * upgradeButton.effectAugmentation;
 					}
 				}
+				//Valeur des carottes
+				if(upgradeButton.carotsValue > 0)
+				{
+					if(!isAuto)
+					{
+						double previousEffect = 0;
+						if(PlayerPrefs.GetString(number.ToString() + "Effect") != string.Empty)
+						{
+							previousEffect = double.Parse(PlayerPrefs.GetString(number.ToString() + "Effect"));
+						}
+						PlayerPrefs.SetString(number.ToString() + "Effect", (previousEffect + Math.Floor(upgradeButton.carotsValue)).ToString("R"));
+						checkCurrentValeurCarottes(!isGourmet);
+					}
+
+					if(upgradeButton.effectAugmentation > 0)
+					{
+						upgradeButton.carotsValue = floorCentieme(upgradeButton.carotsValue * upgradeButton.effectAugmentation);
+					}
+				}
 				//Multiplicateur Carottes
 				if(upgradeButton.carotsValueMultiplicator > 0)
 				{

@@ -72,7 +72,7 @@ public partial class BunnyKiller : MonoBehaviour {
                 }
                 if (PlayerPrefs.GetString(i.ToString() + "Effect") != string.Empty)
                 {
-                    if (i == 100)
+                    if (i == 100 || i == 105)
                     {
                         double vDamage = double.Parse(PlayerPrefs.GetString(i.ToString() + "Effect"));
                         damage += vDamage;
@@ -136,7 +136,7 @@ public partial class BunnyKiller : MonoBehaviour {
         currentLevel = PlayerPrefs.GetInt("Level");
         currentMaxLevel = PlayerPrefs.GetInt("LevelMax");
         realValeurCarottes = baseValeurCarottes + (baseValeurCarottes * bonusValeurCarottes / 100);
-        for (int i = 1; i <= currentLevel; i++)
+        for (int i = 1; i < currentLevel; i++)
         {
             realValeurCarottes = Math.Floor(realValeurCarottes * augmentationValeurCarottes * 100) / 100;
         }
@@ -569,6 +569,7 @@ public partial class BunnyKiller : MonoBehaviour {
             if (PlayerPrefs.GetInt(i.ToString()) > 0)
             {
                 PlayerPrefs.SetInt(i.ToString(), 0);
+                PlayerPrefs.SetString(i.ToString() + "Effect", string.Empty);
             }
         }
 
