@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -125,6 +126,28 @@ public class WellTests
 		game.Run("call BunnyKiller closeInfoInventaire", "call BunnyKiller quitInventaire");
 		Assert.Equal(0f, Scale("InfoPackInventaireVendre"));
 		Assert.Equal(20f, GameObject.Find("Inventaire").transform.localPosition.x);
+	}
+
+	[Fact]
+	public void OwnedLeapForwardThiefsSackAndPoisonArtifactsActInPlay()
+	{
+		using var game = new Game("string Language=EN\nstring carottes=1000000\nint Level=151\nint LevelMax=151\nstring RealMaxEnemyLife=10000\nint artifact5=1\nint artifact14=1\nint artifact25=1\n", 1);
+		var m = game.Main;
+		Assert.Equal(9000, m.currentMaxEnemyLife); // Poison: -10 %
+		game.Run("tap Refresh");
+		Assert.Equal(9000, m.currentMaxEnemyLife);
+		game.Run("call BunnyKiller goToShop", "call BunnyKiller buyUpgrade 7", "call BunnyKiller buyUpgrade 8", "call BunnyKiller buyUpgrade 10", "call BunnyKiller quitShop");
+		game.Run("call BunnyKiller activatePower 2");
+		double carrots = m.nombreCarottes;
+		game.Run("tap BunnyKiller");
+		Assert.Equal(Math.Floor(m.currentValeurCarottes * m.currentEnemyCarottes * 12 / 100), m.nombreCarottes - carrots); // 10 % + 20 % of it
+		game.Run("call BunnyKiller activatePower 3", "tap BunnyKiller", "wait 11");
+		Assert.Equal("Level 152", Game.Text("Level"));
+		Assert.Equal("12001", PlayerPrefs.GetString("RealMaxEnemyLife"));
+		Assert.Equal(10800, m.currentMaxEnemyLife);
+		Assert.Equal("20m00s", Game.Text("Power3cdText"));
+		game.Run("call BunnyKiller activatePower 5");
+		Assert.Equal("8m00s", Game.Text("Power3cdText")); // 10 min + 20 % of it
 	}
 
 	[Fact]

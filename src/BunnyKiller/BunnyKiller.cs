@@ -319,6 +319,9 @@ public partial class BunnyKiller: MonoBehaviour {
 				}
 			}
 		}
+		if(bonusLapinLife > 0){
+			currentMaxEnemyLife = Math.Max(1, Math.Floor(currentMaxEnemyLife-(currentMaxEnemyLife*bonusLapinLife/100)));
+		}
 
 		enemyHPBar.transform.localScale = new Vector3(1,1,1);
 
@@ -347,7 +350,7 @@ public partial class BunnyKiller: MonoBehaviour {
 			nombreEnnmis = 0;
 		}
 		
-		double total = (valeur+Math.Floor(valeur*bonusValeurCarottes/100))*nombreEnnmis*power2Effect/100;
+		double total = (valeur+Math.Floor(valeur*bonusValeurCarottes/100))*nombreEnnmis*(power2Effect+Math.Floor(power2Effect*(power2EffectArtifact/100)))/100;
 		
 		if(pourcentMaladie > 0){
 			total = (total - Math.Floor(total*((float)pourcentMaladie/100)));

@@ -213,6 +213,9 @@ public partial class BunnyKiller : MonoBehaviour {
 					}
 				}
 			}
+			if (bonusLapinLife > 0) {
+				currentMaxEnemyLife = System.Math.Max (1, System.Math.Floor (currentMaxEnemyLife - currentMaxEnemyLife * bonusLapinLife / 100));
+			}
 			
 		}
 	}

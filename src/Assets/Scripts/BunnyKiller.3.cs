@@ -508,32 +508,33 @@ public partial class BunnyKiller : MonoBehaviour {
 		if(id == 5)
 		{
 			playAudio("PowerSpeed");
+			double effetPower5 = power5Effect + System.Math.Floor (power5Effect * (power5EffectArtifact / 100));
 			if (power1isUnlock && !power1isAvailable && !power1isActive)
 			{
-				power1ActivationTime = power1ActivationTime - (float)(power5Effect);
+				power1ActivationTime = power1ActivationTime - (float)(effetPower5);
 				checkInactivePower(1);
 			}
 			if (power2isUnlock && !power2isAvailable && !power2isActive)
 			{
-				power2ActivationTime = power2ActivationTime - (float)(power5Effect);
+				power2ActivationTime = power2ActivationTime - (float)(effetPower5);
 				checkInactivePower(2);
 			}
 			if (power3isUnlock && !power3isAvailable && !power3isActive)
 			{
-				power3ActivationTime = power3ActivationTime - (float)(power5Effect);
+				power3ActivationTime = power3ActivationTime - (float)(effetPower5);
 				checkInactivePower(3);
 			}
 			if (power4isUnlock && !power4isAvailable && !power4isActive)
 			{
-				power4ActivationTime = power4ActivationTime - (float)(power5Effect);
+				power4ActivationTime = power4ActivationTime - (float)(effetPower5);
 				checkInactivePower(4);
 			}
 			if (power6isUnlock && !power6isAvailable && !power6isActive)
 			{
-				power6ActivationTime = power6ActivationTime - (float)(power5Effect);
+				power6ActivationTime = power6ActivationTime - (float)(effetPower5);
 				checkInactivePower(6);
 			}
-			jardin.rattraper((power5Effect * 3));
+			jardin.rattraper((effetPower5 * 3));
 			power5isAvailable = false;
 			power5isActive = false;
 			GameObject.Find("PowerButton5").GetComponent<Button>().interactable = false;
