@@ -111,6 +111,8 @@ public class GardenTests
 		Assert.Equal("Rex", Pet(1).petName);
 		Assert.Equal(2, Pet(1).level);
 		Assert.Equal(450, Pet(1).damage);
+		game.Run("call BunnyKiller ameliorerAnimal 1");
+		Assert.Equal(450 * 5.5, Pet(1).damage); // x5, then x5 x 1.1
 	}
 
 	[Fact]

@@ -130,6 +130,8 @@ public class MainScreenTests
 		Assert.Equal(0, game.Main.nombreCarottes); // not shown yet
 		game.Run("wait 120", "tap bush", "wait 9");
 		Assert.Equal(3 * System.Math.Floor(1 * 3.5), game.Main.nombreCarottes);
+		game.Run("tap bush", "wait 9");
+		Assert.Equal(3 * System.Math.Floor(1 * 3.5), game.Main.nombreCarottes); // once a showing
 	}
 
 	[Fact]

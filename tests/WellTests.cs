@@ -60,6 +60,17 @@ public class WellTests
 	}
 
 	[Fact]
+	public void AFailedGardenWishDividesTheGardenByFive()
+	{
+		using var game = new Game(Level101 + "string Planted=100\nstring TrueMaxCapacityJardin=100\n", 1);
+		game.Main.wishChance = 0;
+		game.Run("call BunnyKiller goToPuit", "call BunnyKiller buyUpgrade 1004", "call BunnyKiller makeWish 0");
+		Assert.Equal(2, PlayerPrefs.GetInt("Wish5"));
+		Assert.Equal(20, game.Main.jardin.maxCapacity);
+		Assert.Equal(1, game.Main.jardin.carotsWon + game.Main.jardin.bonusPuit); // ceil(1 / 5)
+	}
+
+	[Fact]
 	public void J16_TheHunterSellsADrawnArtifactForPattes()
 	{
 		using var game = new Game(Level101, 2);
@@ -126,6 +137,22 @@ public class WellTests
 		game.Run("call BunnyKiller closeInfoInventaire", "call BunnyKiller quitInventaire");
 		Assert.Equal(0f, Scale("InfoPackInventaireVendre"));
 		Assert.Equal(20f, GameObject.Find("Inventaire").transform.localPosition.x);
+	}
+
+	[Fact]
+	public void SellingAnArtifactTakesBackAllItGave()
+	{
+		using var game = new Game(Level101 + "int artifact9=1\nint artifact30=2\nint artifact43=1\nint TirageArtifact0=40\n", 1);
+		var m = game.Main;
+		Assert.Equal(50 + 200 + 100, m.bonusDegat);
+		game.Run("call BunnyKiller goToHunter", "call BunnyKiller buyUpgrade 100040", "call BunnyKiller acheterArtifact", "call BunnyKiller quitHunter");
+		Assert.Equal(86400 / 1.1f, m.jardin.maxTimeToFill);
+		game.Run("call BunnyKiller goToInventaire", "call BunnyKiller buyUpgrade 100030", "call BunnyKiller vendreArtefact");
+		Assert.Equal(50 + 20, m.bonusDegat);
+		Assert.True(m.bonusPower5Unlock); // artifact 43's
+		game.Run("call BunnyKiller buyUpgrade 100040", "call BunnyKiller vendreArtefact");
+		Assert.Equal(86400, m.jardin.maxTimeToFill);
+		Assert.Equal("+50" + m.langue[67], Game.Text("DegatArtifactInfo"));
 	}
 
 	[Fact]

@@ -10,17 +10,17 @@ namespace AssemblyCSharp
 		public void init(){
 			langue = new ArrayList();
 			//0
-			langue.Add("Faire la manche");
+			langue.Add("Beg");
 			//1
-			langue.Add("Arrêter de faire la manche");
+			langue.Add("Stop begging");
 			//2
-			langue.Add("Vous faites la manche depuis");
+			langue.Add("You have been begging for");
 			//3
-			langue.Add("Vous avez gagné");
+			langue.Add("You earned");
 			//4
-			langue.Add("Vous n'avez rien trouvé");
+			langue.Add("You found nothing");
 			//5
-			langue.Add("Vous avez trouvé");
+			langue.Add("You found");
 		}
 	}
 }

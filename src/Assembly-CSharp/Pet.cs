@@ -171,7 +171,7 @@ public class Pet : MonoBehaviour {
 		damageReal = Math.Floor(damageReal * degatAugmentation);
 		damage = damageReal + Math.Floor(damageReal * degatBonus);
 		priceAmelioration = Math.Floor(priceAmelioration * priceAugmentation);
-		degatAugmentation = Math.Floor(degatAugmentation*degatEffectAugmentation);
+		degatAugmentation = main.floorCentieme(degatAugmentation*degatEffectAugmentation);
 		if (!main.isAuto) {
 			main.playAudio ("Upgrade");
 		}

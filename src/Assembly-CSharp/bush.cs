@@ -42,6 +42,7 @@ public class bush : MonoBehaviour {
 	{
 		main.toucherEcran ();
 		if (isShown) {
+			isShown = false;
 			GetComponent<Animator> ().SetTrigger ("Click");
 			main.playAudio ("Bush");
 			Invoke ("recompense", 3f);

@@ -656,7 +656,7 @@ public class ArtifactDescription : MonoBehaviour
 			upgrade.effectArtifact = 10;
 			upgrade.nextEffectArtifact = 5;
 			upgrade.artifactEffectText1 = "-";
-			upgrade.artifactEffectText2 = main.langue[223];
+			upgrade.artifactEffectText2 = main.langue[232];
 			upgrade.pourcentageDegatAdded = 20;
 			upgrade.pourcentageDegatAddedAfter = 10;
 			upgrade.artifactIsTime = false;
@@ -877,7 +877,9 @@ public class ArtifactDescription : MonoBehaviour
 		} else if(artefact.artifactNumber == 29) {
 			main.bonusPattesReset = 0;
 		} else if(artefact.artifactNumber == 30) {
-			main.bonusPower5Unlock = false;
+			main.bonusCapaciteJardin = 0;
+			main.jardin.maxCapacity = main.jardin.trueMaxCapacity;
+			main.jardin.updateStatsJardin();
 		} else if(artefact.artifactNumber == 31) {
 			main.power5CoolDownArtifact = 0;
 		} else if(artefact.artifactNumber == 32) {
@@ -898,11 +900,16 @@ public class ArtifactDescription : MonoBehaviour
 		} else if(artefact.artifactNumber == 39) {
 			main.bonusPomponStart = 0;
 		} else if(artefact.artifactNumber == 40) {
-			main.bonusRendementJardin = 0;
+			main.bonusMaxCapacityJardin = 0;
+			main.jardin.maxTimeToFill = main.jardin.realMaxTimeToFill;
 		} else if(artefact.artifactNumber == 41) {
+		} else if(artefact.artifactNumber == 43) {
+			main.bonusPower5Unlock = false;
+		} else if(artefact.artifactNumber == 44) {
+			main.bonusRendementJardin = 0;
 		}
-		main.bonusDegat -= artefact.pourcentageDegatAdded;
-		artefact.pourcentageDegatAddedTotal -= artefact.pourcentageDegatAdded;
+		main.bonusDegat -= artefact.pourcentageDegatAddedTotal;
+		artefact.pourcentageDegatAddedTotal = 0;
 		artefact.pourcentageDegatAdded = artefact.pourcentageDegatAddedAfter;
 		majPriceArtifactSell();
 		main.checkItemBought();

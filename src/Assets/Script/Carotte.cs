@@ -130,7 +130,7 @@ public class Carotte : MonoBehaviour
 					}
 				}
 
-				if (!instantiateText)
+				if (!instantiateText && !main.poolCarrotsTexts[poolNb])
 				{
 					main.poolCarrotsTexts[poolNb] = Instantiate(Resources.Load("CarotsAddText", typeof(GameObject))) as GameObject;
 					main.poolCarrotsTexts[poolNb].transform.SetParent(GameObject.Find("CarrotsAddTexts").transform);
@@ -177,7 +177,7 @@ public class Carotte : MonoBehaviour
 					}
 				}
 
-				if (!instantiateText)
+				if (!instantiateText && !main.poolCarrotsTexts[poolNb])
 				{
 					main.poolCarrotsTexts[poolNb] = Instantiate(Resources.Load("CarotsAddText", typeof(GameObject))) as GameObject;
 					main.poolCarrotsTexts[poolNb].transform.SetParent(GameObject.Find("CarrotsAddTexts").transform);

@@ -257,12 +257,12 @@ public class ChosePet : MonoBehaviour
 
 		if (isSlowDown)
 		{
-			pets[idOeufBroken].attaqueSpeed = pets[idOeufBroken].attaqueSpeed / (2 + ((2 + main.bonusPuitEffect / 100)));
+			pets[idOeufBroken].attaqueSpeed = pets[idOeufBroken].attaqueSpeed / (2 + 2 * main.bonusPuitEffect / 100);
 		}
 
 		if (isSpeedUp)
 		{
-			pets[idOeufBroken].attaqueSpeed = pets[idOeufBroken].attaqueSpeed * (2 + ((2 + main.bonusPuitEffect / 100)));
+			pets[idOeufBroken].attaqueSpeed = pets[idOeufBroken].attaqueSpeed * (2 + 2 * main.bonusPuitEffect / 100);
 		}
 
 		pets[idOeufBroken].Init();
@@ -498,7 +498,7 @@ public class ChosePet : MonoBehaviour
 
 				if (pet.unlocked)
 				{
-					pet.attaqueSpeed = pet.attaqueSpeed / (2 + ((2 + +main.bonusPuitEffect / 100)));
+					pet.attaqueSpeed = pet.attaqueSpeed / (2 + 2 * main.bonusPuitEffect / 100);
 					pet.resetSpeed();
 
 				}

@@ -94,7 +94,7 @@ public class pompon : MonoBehaviour {
 			}
 
 
-			if(!isAssigned){
+			if(!isAssigned && !main.poolPomponsTexts[index]){
 				main.poolPomponsTexts[index] = Instantiate(Resources.Load("CarotsAddText", typeof(GameObject))) as GameObject;
 				main.poolPomponsTexts[index].transform.SetParent(GameObject.Find("PomponAddText").transform);
 				main.poolPomponsTexts[index].GetComponentInChildren<Text> ().text = "+"+main.convertDouble(valeur);
@@ -146,7 +146,7 @@ public class pompon : MonoBehaviour {
 			}
 
 			
-			if(!isAssigned){
+			if(!isAssigned && !main.poolPomponsTexts[index]){
 				main.poolPomponsTexts[index] = Instantiate(Resources.Load("CarotsAddText", typeof(GameObject))) as GameObject;
 				main.poolPomponsTexts[index].transform.SetParent(GameObject.Find("PomponAddText").transform);
 				main.poolPomponsTexts[index].GetComponentInChildren<Text> ().text = "+"+main.convertDouble(valeur);

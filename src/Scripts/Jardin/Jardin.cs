@@ -490,10 +490,10 @@ public class Jardin : MonoBehaviour {
 			}
 			PlayerPrefs.SetString ("TrueMaxCapacityJardin",trueMaxCapacity.ToString("R"));
 		} else {
-			bonusPuit-=((carotsWon+bonusPompon+bonusPuit))-System.Math.Ceiling((carotsWon+bonusPompon+bonusPuit)/nombre);
+			bonusPuit-=((carotsWon+bonusPompon+bonusPuit))-System.Math.Ceiling((carotsWon+bonusPompon+bonusPuit)/-nombre);
 			PlayerPrefs.SetString ("BonusPuitJardin", bonusPuit.ToString ("R"));
 			double maxCapacityToModify = trueMaxCapacity;
-			trueMaxCapacity = System.Math.Ceiling(maxCapacityToModify/nombre);
+			trueMaxCapacity = System.Math.Ceiling(maxCapacityToModify/-nombre);
 			if (trueMaxCapacity < 0) {
 				trueMaxCapacity = 0;
 			}
