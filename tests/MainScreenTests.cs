@@ -83,6 +83,11 @@ public class MainScreenTests
 		game.Run("wait 6");
 		Assert.Equal(1, game.Main.nombreCursedCoin);
 		Assert.Equal("1", Game.Text("CursedCoinNombre"));
+		game.Main.bonusNombrePompon = 14; // 15 pompons: nine of 1 and the last of 6
+		game.Main.currentLevel = 75;
+		Kill(game);
+		game.Run("wait 6");
+		Assert.Equal(1 + 1 + 15, game.Main.nombrePompons); // levels 25, 50 and 75
 	}
 
 	[Fact]

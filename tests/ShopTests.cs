@@ -123,12 +123,22 @@ public class ShopTests
 		m.bonusReductionBigPrix = 0;
 		game.Run("call BunnyKiller buyMultiplicator 10");
 		double plain = double.Parse(Game.Text("Price1"));
+		Assert.Equal(120, plain); // 10, 10.7, 11.44 ... each 10 % off once, floored as they add up
 		m.bonusReductionBigPrix = 20;
 		game.Run("call BunnyKiller buyMultiplicator 10");
 		Assert.Equal(Math.Floor(plain * 0.8).ToString(), Game.Text("Price1"));
 		game.Run("call BunnyKiller buyUpgrade 1");
 		Assert.Equal(1000000 - Math.Floor(plain * 0.8), m.nombreCarottes);
 		Assert.Equal(11, m.damage);
+	}
+
+	[Fact]
+	public void PowerInfoAddsItsArtifactBoostOnce()
+	{
+		using var game = new Game("string Language=EN\nstring carottes=1000\nint artifact23=1");
+		game.Run("call BunnyKiller goToShop", "call BunnyKiller showInfo 9");
+		Assert.Equal("12", Game.Text("InfoCurrent2")); // 10 levels back + 20 %
+		Assert.Equal("+" + Game.Text("InfoUpgrade2") + game.Main.langue[10], Game.Text("Description9"));
 	}
 
 	[Fact]

@@ -52,6 +52,9 @@ public class WellTests
 		game.Run("call BunnyKiller goToPuit", "call BunnyKiller buyUpgrade 1007", "call BunnyKiller makeWish 0", "wait 6");
 		Assert.Equal(53, main.nombrePompons);
 		Assert.Equal(2, main.nombreCursedCoin);
+		main.bonusNombrePompon = 3; // 12 pompons: nine of 1 and the last of 3
+		game.Run("call BunnyKiller goToPuit", "call BunnyKiller buyUpgrade 1007", "call BunnyKiller makeWish 0", "wait 6");
+		Assert.Equal(53 + 12, main.nombrePompons);
 		game.Restart();
 		Assert.Equal(System.Math.Floor(value / 3), game.Main.realValeurCarottes);
 		Assert.Equal(GameObject.Find("6").GetComponent<Upgrade>().CoolDown / 2, game.Main.power1CoolDown);
@@ -60,14 +63,17 @@ public class WellTests
 	}
 
 	[Fact]
-	public void AFailedGardenWishDividesTheGardenByFive()
+	public void TheGardenWishMultipliesOrDividesTheGardenByFiveAndItsEffectBonus()
 	{
-		using var game = new Game(Level101 + "string Planted=100\nstring TrueMaxCapacityJardin=100\n", 1);
-		game.Main.wishChance = 0;
-		game.Run("call BunnyKiller goToPuit", "call BunnyKiller buyUpgrade 1004", "call BunnyKiller makeWish 0");
-		Assert.Equal(2, PlayerPrefs.GetInt("Wish5"));
-		Assert.Equal(20, game.Main.jardin.maxCapacity);
-		Assert.Equal(1, game.Main.jardin.carotsWon + game.Main.jardin.bonusPuit); // ceil(1 / 5)
+		foreach (var (chance, wish, capacity, yield) in new[] { (100, 1, 550.0, 5.5), (0, 2, 19, 1) }) // 100 x or / 5.5, ceil(1 / 5.5)
+		{
+			using var game = new Game(Level101 + "string Planted=100\nstring TrueMaxCapacityJardin=100\nint artifact33=1\n", 1);
+			game.Main.wishChance = chance;
+			game.Run("call BunnyKiller goToPuit", "call BunnyKiller buyUpgrade 1004", "call BunnyKiller makeWish 0");
+			Assert.Equal(wish, PlayerPrefs.GetInt("Wish5"));
+			Assert.Equal(capacity, game.Main.jardin.maxCapacity);
+			Assert.Equal(yield, game.Main.jardin.carotsWon);
+		}
 	}
 
 	[Fact]

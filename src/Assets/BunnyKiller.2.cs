@@ -468,7 +468,7 @@ public partial class BunnyKiller : MonoBehaviour
 	public void playAudio(string name)
 	{
 		AudioSource audio = GameObject.Find(name + "Sound").GetComponent<AudioSource>();
-		if ((pourcentMaladie > 0f) && ((name == "DeathBoss") || (name == "Death")))
+		if ((name == "DeathBoss") || (name == "Death"))
 		{
 			audio.pitch = 1f - 0.5f * pourcentMaladie / 100f;
 		}

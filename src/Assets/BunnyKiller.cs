@@ -103,11 +103,11 @@ public partial class BunnyKiller : MonoBehaviour {
 							double tempPrice2 = item2.price;
 							tempPrice = Math.Floor (tempPrice * (1 - bonusReductionPrix / 100));
 
-							tempPrice2 = Math.Floor (tempPrice*(1-bonusReductionPrix/100));
+							tempPrice2 = Math.Floor (tempPrice2);
 
 							for (int i = 0; i < nombre - 1; i++) {
 								tempPrice2 = floorCentieme (tempPrice2 * item2.priceAugmentation);
-								tempPrice = Math.Floor((tempPrice+tempPrice2) * (1-bonusReductionPrix/100));
+								tempPrice = Math.Floor(tempPrice + tempPrice2 * (1-bonusReductionPrix/100));
 
 							} 
 

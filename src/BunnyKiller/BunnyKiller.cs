@@ -255,6 +255,7 @@ public partial class BunnyKiller: MonoBehaviour {
 				GameObject.Find("LapinBox2").transform.localScale = new Vector3(tailleSmall*1.3f,tailleSmall*1.3f,1);
 				heightSmall = (tailleSmall*1.3f)/bigToSmall;
 				heightSmall = smallToBigHeight + (bigToSmallHeight-smallToBigHeight)*heightSmall;
+				GameObject.Find("LapinBox2").transform.localPosition = new Vector3(0.0f,heightSmall,0);
 			}else{
 				realMaxEnemyLife = currentMaxEnemyLife;
 				isGourmet = false;

@@ -153,6 +153,7 @@ public partial class BunnyKiller : MonoBehaviour {
 					GameObject.Find ("LapinBox2").transform.localScale = new Vector3 (scale*1.3f, scale*1.3f, 1);
 					y = scale*1.3f / scaleMax;
 					y = yMin + (yMax-yMin) * y;
+					GameObject.Find ("LapinBox2").transform.localPosition = new Vector3 (0, y, 0);
 				}
 				else {
 					realMaxEnemyLife = currentMaxEnemyLife;
@@ -308,7 +309,7 @@ public partial class BunnyKiller : MonoBehaviour {
 			
 			else if (wishSelected == 5) {
 				if (!isAuto) {
-					jardin.addBonusPuit(5 + (5+bonusPuitEffect/100));
+					jardin.addBonusPuit(5 + 5*bonusPuitEffect/100);
 				}
 			}
 			
@@ -337,8 +338,8 @@ public partial class BunnyKiller : MonoBehaviour {
 				double valuePomponToAdd = 0;
 				
 				if (pomponsToLaunch > 10) {
-					valuePomponToUse = System.Math.Ceiling(nombrePomponRestant / 10);
-					valuePomponToAdd = valuePomponToUse * 10 - nombrePomponRestant;	
+					valuePomponToUse = System.Math.Floor(nombrePomponRestant / 10);
+					valuePomponToAdd = nombrePomponRestant - valuePomponToUse * 9;	
 					pomponsToLaunch = 10;
 				}
 				
@@ -450,7 +451,7 @@ public partial class BunnyKiller : MonoBehaviour {
 			
 			else if (wishSelected == 5) {
 				if (!isAuto) {
-					jardin.addBonusPuit (-5);
+					jardin.addBonusPuit (-(5 + 5*bonusPuitEffect/100));
 				}
 			}
 			
@@ -481,8 +482,8 @@ public partial class BunnyKiller : MonoBehaviour {
 				double valuePomponToAdd = 0;
 				
 				if (pomponsToLaunch > 10) {
-					valuePomponToUse = System.Math.Ceiling(nombrePomponRestant / 10);
-					valuePomponToAdd = valuePomponToUse * 10 - nombrePomponRestant;	
+					valuePomponToUse = System.Math.Floor(nombrePomponRestant / 10);
+					valuePomponToAdd = nombrePomponRestant - valuePomponToUse * 9;	
 					pomponsToLaunch = 10;
 				}
 				

@@ -101,7 +101,7 @@ public partial class BunnyKiller : MonoBehaviour {
 								break;
 						}
 
-						if (!isDamageTextFound) {
+						if (!isDamageTextFound && !poolDamageTexts [amountCount]) {
 							poolDamageTexts [amountCount] = Instantiate (Resources.Load ("DamageText", typeof(GameObject))) as GameObject;
 							poolDamageTexts [amountCount].transform.SetParent (GameObject.Find ("DamageTexts").transform);
 							poolDamageTexts [amountCount].SetActive (true);
@@ -208,7 +208,7 @@ public partial class BunnyKiller : MonoBehaviour {
 							break;
 					}
 
-					if (!isDamageTextFound) {
+					if (!isDamageTextFound && !poolDamageTexts [amountCount]) {
 						poolDamageTexts [amountCount] = Instantiate (Resources.Load ("DamageText", typeof(GameObject))) as GameObject;
 						poolDamageTexts [amountCount].transform.SetParent (GameObject.Find ("DamageTexts").transform);
 						poolDamageTexts [amountCount].SetActive (true);
@@ -250,7 +250,7 @@ public partial class BunnyKiller : MonoBehaviour {
 							break;
 					}
 
-					if (!isDamageTextFound) {
+					if (!isDamageTextFound && !poolDamageTexts [amountCount]) {
 						poolDamageTexts [amountCount] = Instantiate (Resources.Load ("DamageText", typeof(GameObject))) as GameObject;
 						poolDamageTexts [amountCount].transform.SetParent (GameObject.Find ("DamageTexts").transform);
 						poolDamageTexts [amountCount].SetActive (true);
@@ -311,8 +311,8 @@ public partial class BunnyKiller : MonoBehaviour {
 					double valeurDernierPompon = 0;
 
 					if (nombrePomponAGagner > 10) {
-						imageAAfficher = Math.Ceiling(totalPom / 10.0f);
-						valeurDernierPompon = (imageAAfficher * 10) - totalPom;
+						imageAAfficher = Math.Floor(totalPom / 10.0f);
+						valeurDernierPompon = totalPom - (imageAAfficher * 9);
 						nombrePomponAGagner = 10;
 					}
 

@@ -30,13 +30,13 @@ public partial class BunnyKiller : MonoBehaviour
 				double addPrice = upgradeButton.price;
 				
 				price = Math.Floor(price * (1-(bonusReductionPrix/100)));
-				addPrice = Math.Floor(price * (1-(bonusReductionPrix/100)));
+				addPrice = Math.Floor(addPrice);
 
 				
 				for(int i = 0; i < buyAmount-1; i++)
 				{
 					addPrice = floorCentieme(addPrice * upgradeButton.priceAugmentation);
-					price = Math.Floor((price + addPrice) * (1-(bonusReductionPrix/100)));
+					price = Math.Floor(price + addPrice * (1-(bonusReductionPrix/100)));
 				}
 				if(buyAmount >= 10)
 				{
@@ -185,7 +185,7 @@ public partial class BunnyKiller : MonoBehaviour
 					
 					if(upgradeButton.effectAugmentation > 0)
 					{
-						upgradeButton.damageMultiplicator = upgradeButton.damageMultiplicator * upgradeButton.effectAugmentation;
+						upgradeButton.DPSFromPets = (float)(upgradeButton.DPSFromPets * upgradeButton.effectAugmentation);
 					}
 				}
 				//Valeur des carottes

@@ -339,7 +339,7 @@ public partial class BunnyKiller : MonoBehaviour {
                     break;
                 }
             }
-            if(!carrotFound)
+            if(!carrotFound && !poolCarrotsTexts[newVal])
             {
                 poolCarrotsTexts[newVal] = (GameObject)Instantiate(Resources.Load("CarotsAddText", typeof(GameObject)));
                 poolCarrotsTexts[newVal].GetComponentInChildren<Text>().text = "+" + convertDouble(valeurTotal, 1);
@@ -412,7 +412,7 @@ public partial class BunnyKiller : MonoBehaviour {
                 }
 
             }
-            if (!pomponFound)
+            if (!pomponFound && !poolPomponsTexts[newVal])
             {
                 poolPomponsTexts[newVal] = (GameObject)Instantiate(Resources.Load("CarotsAddText", typeof(GameObject)));
                 poolPomponsTexts[newVal].transform.SetParent(GameObject.Find("PomponAddText").transform);

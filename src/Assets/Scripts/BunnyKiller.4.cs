@@ -314,8 +314,7 @@ public partial class BunnyKiller : MonoBehaviour
 			powerInfo = true;
 			currentStatValue = power4Effect + System.Math.Floor (power4Effect * power4EffectArtifact / 100);
 			currentStatIncrease = GameObject.Find (num.ToString ()).GetComponent<Upgrade> ().Effect;
-			currentStatIncrease += System.Math.Floor (currentStatIncrease * (power4EffectArtifact / 100));
-			currentStatIncrease -= currentStatValue;
+			currentStatIncrease -= power4Effect;
 			if (currentStatValue == 0 && currentBuyMultiplicator > 1)
 				currentStatIncrease += GameObject.Find (num.ToString ()).GetComponent<Upgrade> ().effectAugmentation * (currentBuyMultiplicator - 1);
 			else {
@@ -356,8 +355,7 @@ public partial class BunnyKiller : MonoBehaviour
 			powerInfo = true;
 			currentStatValue = power6Effect + System.Math.Floor (power6Effect * (power6EffectArtifact / 100));
 			currentStatIncrease = GameObject.Find (num.ToString ()).GetComponent<Upgrade> ().Effect;
-			currentStatIncrease += System.Math.Floor (currentStatIncrease * (power6EffectArtifact / 100));
-			currentStatIncrease -= currentStatValue;
+			currentStatIncrease -= power6Effect;
 			if (currentStatValue == 0 && currentBuyMultiplicator > 1)
 				currentStatIncrease += GameObject.Find (num.ToString ()).GetComponent<Upgrade> ().effectAugmentation * (currentBuyMultiplicator - 1);
 			else {

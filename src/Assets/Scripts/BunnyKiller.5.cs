@@ -400,7 +400,7 @@ public partial class BunnyKiller : MonoBehaviour {
 			closeAdPuit();
 			PlayerPrefs.SetInt("VoeuPuitBonus",1);
 		} else {
-			GameObject.Find("InfoDescriptionLuck").GetComponent<Text>().text = "Votre prochain voeu sera sûr d'être exaucé en regardant une publicité.\nVous recevrez 3 fois plus de pompons si vous choisissez les pompons";
+			GameObject.Find("InfoDescriptionLuck").GetComponent<Text>().text = langue[109];
 			GameObject.Find("VisionnerLuck").transform.localScale = new Vector3(0f,0f,1f);
 			GameObject.Find("VisionnerLuck2").transform.localScale = new Vector3(1f,1f,1f);
 			GameObject.Find("LuckAnnuler").GetComponent<Text>().text = "OK";
