@@ -789,14 +789,14 @@ public class ArtifactDescription : MonoBehaviour
 		artefact.level = 0;
 		artefact.isArtifactBought = false;
 		artefact.transform.SetParent(GameObject.Find("ObjetsBought").transform);
-		bool save = false;
+		bool found = false;
 		for(int i = 0; i < main.nbrArtifactsBought; i++) {
 			if(main.artifactsBought[i] == artefact.artifactNumber) {
-				save = true;
+				found = true;
 				main.objetBought[i].transform.localScale = new Vector3(0f, 0f, 0f);
 				main.objetBought[i].transform.SetParent(GameObject.Find("Artifacts").transform);
 			}
-			if(save) {
+			if(found) {
 				if(i+1 < main.nbrArtifactsBought) {
 					main.artifactsBought[i] = main.artifactsBought[i+1];
 					main.objetBought[i] = main.objetBought[i+1];

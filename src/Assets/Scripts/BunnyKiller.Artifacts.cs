@@ -339,7 +339,7 @@ public partial class BunnyKiller : MonoBehaviour
 		float totalTime = (float)time;
 		float heures = Mathf.Floor(totalTime / 3600f);
 		float minutes = Mathf.Floor(totalTime / 60f) - heures * 60f;
-		float num = Mathf.Floor(totalTime) - minutes * 60f - heures * 3600f;
+		float secondes = Mathf.Floor(totalTime) - minutes * 60f - heures * 3600f;
 		string texteHeures = heures.ToString();
 		string texteMinutes = string.Empty;
 		if (minutes < 10f)
@@ -358,13 +358,13 @@ public partial class BunnyKiller : MonoBehaviour
 			texteMinutes = minutes.ToString();
 		}
 		string text = string.Empty;
-		if ((num < 10f) & ((minutes > 0f) | (heures > 0f)))
+		if ((secondes < 10f) & ((minutes > 0f) | (heures > 0f)))
 		{
-			text = "0" + num.ToString();
+			text = "0" + secondes.ToString();
 		}
 		else
 		{
-			text = num.ToString();
+			text = secondes.ToString();
 		}
 		string texteSecondes = text + "s";
 		if ((minutes > 0f) | (heures > 0f))

@@ -202,23 +202,23 @@ public partial class BunnyKiller : MonoBehaviour {
 
         if (currentCombo == 2)
         {
-            GameObject myVehicle = GameObject.Find("ComboText");
-            GameObject.Find("ComboTimeText").transform.SetParent(myVehicle.transform);
-            myVehicle.GetComponent<Text>().text = "COMBO X " + currentCombo;
-            myVehicle.GetComponent<Animator>().SetTrigger("Show");
+            GameObject comboText = GameObject.Find("ComboText");
+            GameObject.Find("ComboTimeText").transform.SetParent(comboText.transform);
+            comboText.GetComponent<Text>().text = "COMBO X " + currentCombo;
+            comboText.GetComponent<Animator>().SetTrigger("Show");
             if (!isSoundMuted)
             {
-                myVehicle.GetComponent<AudioSource>().Play();
+                comboText.GetComponent<AudioSource>().Play();
             }
         }
         else if (currentCombo > 2)
         {
-            GameObject myVehicle = GameObject.Find("ComboText");
-            myVehicle.GetComponent<Animator>().SetTrigger("Plus");
-            myVehicle.GetComponent<Text>().text = "COMBO X " + currentCombo;
+            GameObject comboText = GameObject.Find("ComboText");
+            comboText.GetComponent<Animator>().SetTrigger("Plus");
+            comboText.GetComponent<Text>().text = "COMBO X " + currentCombo;
             if (!isSoundMuted)
             {
-                myVehicle.GetComponent<AudioSource>().Play();
+                comboText.GetComponent<AudioSource>().Play();
             }
         }
         
@@ -240,9 +240,9 @@ public partial class BunnyKiller : MonoBehaviour {
 		{
             currentCombo = 0;
             currentComboValue = 0;
-			GameObject myVehicle = GameObject.Find("ComboText");
+			GameObject comboText = GameObject.Find("ComboText");
 			GameObject.Find("ComboBonus").GetComponent<Animator>().SetTrigger("Consume");
-			myVehicle.GetComponent<Animator>().SetTrigger("Consume");
+			comboText.GetComponent<Animator>().SetTrigger("Consume");
 			Invoke("animateCarotteAdded", 0.8F);
 			Image myTime = GameObject.Find("ComboTime").GetComponentInChildren<Image>();
 			myTime.enabled = false;
@@ -457,8 +457,8 @@ public partial class BunnyKiller : MonoBehaviour {
 			GameObject.Find("Power1CDDisc").GetComponent<Image>().color = new Color(1, 0, 0, 0.43F);
 			GameObject.Find("Power1CDDisc").GetComponent<RectTransform>().localScale = new Vector3(-1,1,1);
 				power1ActivationTime = Time.time;
-			int a = Mathf.FloorToInt(power1ActivationTime + (power1CoolDown - ((power1CoolDown * power1CoolDownArtifact)/100))) - Mathf.FloorToInt(Time.time);
-			PlayerPrefs.SetInt("Power1TimeLeft",a);
+			int timeLeft = Mathf.FloorToInt(power1ActivationTime + (power1CoolDown - ((power1CoolDown * power1CoolDownArtifact)/100))) - Mathf.FloorToInt(Time.time);
+			PlayerPrefs.SetInt("Power1TimeLeft",timeLeft);
 		}
 		if(id == 2)
 		{
@@ -469,8 +469,8 @@ public partial class BunnyKiller : MonoBehaviour {
 			GameObject.Find("Power2CDDisc").GetComponent<Image>().color = new Color(1, 0, 0, 0.43F);
 			GameObject.Find("Power2CDDisc").GetComponent<RectTransform>().localScale = new Vector3(-1,1,1);
 			power2ActivationTime = Time.time;
-			int a = Mathf.FloorToInt(power2ActivationTime + (power2CoolDown - ((power2CoolDown * power2CoolDownArtifact)/100))) - Mathf.FloorToInt(Time.time);
-			PlayerPrefs.SetInt("Power2TimeLeft",a);
+			int timeLeft = Mathf.FloorToInt(power2ActivationTime + (power2CoolDown - ((power2CoolDown * power2CoolDownArtifact)/100))) - Mathf.FloorToInt(Time.time);
+			PlayerPrefs.SetInt("Power2TimeLeft",timeLeft);
             
 			GameObject.Find("Power2EffectText").GetComponent<Animator>().SetTrigger("Show");
 			majTextEffectPower2();
@@ -485,8 +485,8 @@ public partial class BunnyKiller : MonoBehaviour {
 			GameObject.Find("Power3CDDisc").GetComponent<Image>().color = new Color(1, 0, 0, 0.43F);
 			GameObject.Find("Power3CDDisc").GetComponent<RectTransform>().localScale = new Vector3(-1,1,1);
 			power3ActivationTime = Time.time;
-			int a = Mathf.FloorToInt(power3ActivationTime + (power3CoolDown - ((power3CoolDown * power3CoolDownArtifact)/100))) - Mathf.FloorToInt(Time.time);
-			PlayerPrefs.SetInt("Power3TimeLeft",a);
+			int timeLeft = Mathf.FloorToInt(power3ActivationTime + (power3CoolDown - ((power3CoolDown * power3CoolDownArtifact)/100))) - Mathf.FloorToInt(Time.time);
+			PlayerPrefs.SetInt("Power3TimeLeft",timeLeft);
         }
 		if(id == 4)
 		{
@@ -502,8 +502,8 @@ public partial class BunnyKiller : MonoBehaviour {
 			power4isAvailable = false;
 			power4isActive = false;
 			checkInactivePower(4);
-			int a = Mathf.FloorToInt(power4ActivationTime + (power4CoolDown - ((power4CoolDown * power4CoolDownArtifact)/100))) - Mathf.FloorToInt(Time.time);
-			PlayerPrefs.SetInt("Power4TimeLeft",a);
+			int timeLeft = Mathf.FloorToInt(power4ActivationTime + (power4CoolDown - ((power4CoolDown * power4CoolDownArtifact)/100))) - Mathf.FloorToInt(Time.time);
+			PlayerPrefs.SetInt("Power4TimeLeft",timeLeft);
 		}
 		if(id == 5)
 		{
@@ -544,8 +544,8 @@ public partial class BunnyKiller : MonoBehaviour {
 			GameObject.Find("Power5CDDisc").GetComponent<Image>().color = new Color(0, 0, 0, 0.43F);
 			GameObject.Find("Power5CDDisc").GetComponent<RectTransform>().localScale = new Vector3(1,1,1);
 			power5ActivationTime = Time.time;
-			int a = Mathf.FloorToInt(power5ActivationTime + (power5CoolDown - ((power5CoolDown * power5CoolDownArtifact)/100))) - Mathf.FloorToInt(Time.time);
-			PlayerPrefs.SetInt("Power5TimeLeft",a);
+			int timeLeft = Mathf.FloorToInt(power5ActivationTime + (power5CoolDown - ((power5CoolDown * power5CoolDownArtifact)/100))) - Mathf.FloorToInt(Time.time);
+			PlayerPrefs.SetInt("Power5TimeLeft",timeLeft);
 		}
 		if(id == 6)
 		{
@@ -558,8 +558,8 @@ public partial class BunnyKiller : MonoBehaviour {
 			power6isAvailable = false;
 			power6isActive = false;
 			checkInactivePower(6);
-			int a = Mathf.FloorToInt(power6ActivationTime + (power6CoolDown - ((power6CoolDown * power6CoolDownArtifact)/100))) - Mathf.FloorToInt(Time.time);
-			PlayerPrefs.SetInt("Power6TimeLeft",a);
+			int timeLeft = Mathf.FloorToInt(power6ActivationTime + (power6CoolDown - ((power6CoolDown * power6CoolDownArtifact)/100))) - Mathf.FloorToInt(Time.time);
+			PlayerPrefs.SetInt("Power6TimeLeft",timeLeft);
 			Invoke("frappeMeteor", 1.3F);
 			playAudio("Meteor");
 		}

@@ -366,13 +366,13 @@ public partial class BunnyKiller : MonoBehaviour {
 				// PATTE
 				//
 				if (currentLevel >= this.patteLevelStart && currentLevel % this.patteEvery == 0) {
-					int carottesACreer = 1;
+					int pattesACreer = 1;
 
-					for (int u = 0; u < carottesACreer; u++) {
+					for (int u = 0; u < pattesACreer; u++) {
 						if (this.pourcentMaladie < 75) {
-							GameObject carotte = Instantiate (Resources.Load ("Patte", typeof(GameObject))) as GameObject;
-							carotte.transform.SetParent (GameObject.Find ("PoolCarrots").transform);
-							carotte.transform.localPosition = new Vector3 (0, 0, -2);
+							GameObject patte = Instantiate (Resources.Load ("Patte", typeof(GameObject))) as GameObject;
+							patte.transform.SetParent (GameObject.Find ("PoolCarrots").transform);
+							patte.transform.localPosition = new Vector3 (0, 0, -2);
 						}
 					}
 				}

@@ -66,19 +66,19 @@ public partial class BunnyKiller : MonoBehaviour {
 			int nombre = currentLevel + 1;
 			
 			//Pour faire varier la taille des monstres
-			float min = 500f;
+			float maxSizeLevel = 500f;
 			float scaleMin = 0.3f;
 			float scaleMax = 1.5f;
 			float yMin = 0.422f;
 			float yMax = 2.22f;
 			
-			float scale = nombre / min;
+			float scale = nombre / maxSizeLevel;
 			if (scale > 1) {
 				scale = 1f;
 			}
 			scale = scaleMin + (scaleMax-scaleMin) * scale;
 			
-			float y = nombre / min;
+			float y = nombre / maxSizeLevel;
 			if (y > 1) {
 				y = 1f;
 			}
@@ -256,7 +256,7 @@ public partial class BunnyKiller : MonoBehaviour {
 		isWishSelected = false;
 		
 		bool reussite = false;
-		bool isFromEgg = false;
+		bool isSureWish = false;
 		
 		if (wishSelected != 8) {
 			GameObject.Find ("100"+(wishSelected-1)).transform.localScale = new Vector3 (0, 0, 1);
@@ -265,7 +265,7 @@ public partial class BunnyKiller : MonoBehaviour {
 		if (voeuPuitBonus == 1) {
 			nomberToCheck = 0;
 			voeuPuitBonus = 0;
-			isFromEgg = true;
+			isSureWish = true;
 			PlayerPrefs.SetInt ("VoeuPuitBonus", 0);
 			GameObject.Find ("VoeuSur").transform.localScale = new Vector3 (0, 0, 1);
 			if (!isForKongregate) {
@@ -330,7 +330,7 @@ public partial class BunnyKiller : MonoBehaviour {
 			else if (wishSelected == 8) {
 				double nombrePompon = 1 + (int)bonusNombrePompon;
 				double pomponsToLaunch = System.Math.Floor(nombrePompon * 3 * (25f/(pomponEvery-(int)bonusPomponEvery)));
-				if (isFromEgg) {
+				if (isSureWish) {
 					pomponsToLaunch = pomponsToLaunch * 3;
 				}
 				double nombrePomponRestant = pomponsToLaunch;
@@ -474,7 +474,7 @@ public partial class BunnyKiller : MonoBehaviour {
 				reussite = true;
 				double nombrePompon = 1 + (int)bonusNombrePompon;
 				double pomponsToLaunch = System.Math.Floor(nombrePompon * 3 * (25f/(pomponEvery-(int)bonusPomponEvery)));
-				if (isFromEgg) {
+				if (isSureWish) {
 					pomponsToLaunch = pomponsToLaunch * 3;
 				}
 				double nombrePomponRestant = pomponsToLaunch;

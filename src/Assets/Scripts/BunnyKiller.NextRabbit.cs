@@ -108,23 +108,23 @@ public partial class BunnyKiller: MonoBehaviour {
 
 	//Change Valeur Carottes
 	public void checkCurrentValeurCarottes(bool isAffectedByMaladie){
-		double bonusQquitsTemporaire = 0;
+		double extraValue = 0;
 
 		//Si active, ajout de l'effet de la Grande carotte au total
 		if(PlayerPrefs.GetString("101Effect")!= string.Empty){
-			bonusQquitsTemporaire += double.Parse(PlayerPrefs.GetString("101Effect"));
+			extraValue += double.Parse(PlayerPrefs.GetString("101Effect"));
 		}
 		//Valeur des carottes achetée dans la boutique
 		if(PlayerPrefs.GetString("3Effect")!= string.Empty){
-			bonusQquitsTemporaire += double.Parse(PlayerPrefs.GetString("3Effect"));
+			extraValue += double.Parse(PlayerPrefs.GetString("3Effect"));
 		}
 
 		//Réussite du Puit, Carotte temporairement plus importante
 		if(PlayerPrefs.GetString("ValeurFromPuit")!= string.Empty){
-			bonusQquitsTemporaire += double.Parse(PlayerPrefs.GetString("ValeurFromPuit"));
+			extraValue += double.Parse(PlayerPrefs.GetString("ValeurFromPuit"));
 		}
 		
-		currentValeurCarottes = realValeurCarottes + bonusQquitsTemporaire;
+		currentValeurCarottes = realValeurCarottes + extraValue;
 
 		if(isAffectedByMaladie && pourcentMaladie > 0){
 			currentValeurCarottes = (currentValeurCarottes - Math.Floor(currentValeurCarottes*((float)pourcentMaladie/100)));
@@ -167,16 +167,16 @@ public partial class BunnyKiller: MonoBehaviour {
 			PlayerPrefs.SetString("RealMaxEnemyLife", realMaxEnemyLife.ToString("R"));
 		}
 		
-		int min = currentLevel;
-		float max = 500;
+		int nombre = currentLevel;
+		float maxSizeLevel = 500;
 		
-		float smallToBig = 0.30f;
-		float bigToSmall = 1.5f;
-		float tailleSmall = smallToBig + (bigToSmall-smallToBig)*Mathf.Min(1f, min/max);
+		float scaleMin = 0.30f;
+		float scaleMax = 1.5f;
+		float scale = scaleMin + (scaleMax-scaleMin)*Mathf.Min(1f, nombre/maxSizeLevel);
 		
-		float smallToBigHeight = 0.422f;
-		float bigToSmallHeight = 2.22f;
-		float heightSmall = smallToBigHeight + (bigToSmallHeight-smallToBigHeight)*Mathf.Min(1f, min/max);
+		float yMin = 0.422f;
+		float yMax = 2.22f;
+		float y = yMin + (yMax-yMin)*Mathf.Min(1f, nombre/maxSizeLevel);
 		
 		//Cas du BOSS
 		if(currentLevel%bossEvery == 0){
@@ -186,8 +186,8 @@ public partial class BunnyKiller: MonoBehaviour {
 
 			if(pourcentMaladie == 0){
 				//Img lapin normal
-				GameObject.Find("LapinBox").transform.localScale = new Vector3(tailleSmall,tailleSmall,1);
-				GameObject.Find("LapinBox").transform.localPosition = new Vector3(0.0f,heightSmall,0);
+				GameObject.Find("LapinBox").transform.localScale = new Vector3(scale,scale,1);
+				GameObject.Find("LapinBox").transform.localPosition = new Vector3(0.0f,y,0);
 				
 				GameObject.Find("LapinBox4").transform.localScale = new Vector3(0,0,1);
 				GameObject.Find("LapinBox4").transform.localPosition = new Vector3(0,0,0);
@@ -197,14 +197,14 @@ public partial class BunnyKiller: MonoBehaviour {
 				currentMaxEnemyLife = currentMaxEnemyLife*3.5f;
 
 				//Img Boss
-				GameObject.Find("LapinBox").transform.localScale = new Vector3(tailleSmall*2,tailleSmall*2,1);
-				heightSmall = (tailleSmall*2)/bigToSmall;
-				heightSmall = smallToBigHeight + (bigToSmallHeight-smallToBigHeight)*heightSmall;
-				GameObject.Find("LapinBox").transform.localPosition = new Vector3(0.0f,heightSmall,0);
+				GameObject.Find("LapinBox").transform.localScale = new Vector3(scale*2,scale*2,1);
+				y = (scale*2)/scaleMax;
+				y = yMin + (yMax-yMin)*y;
+				GameObject.Find("LapinBox").transform.localPosition = new Vector3(0.0f,y,0);
 			}else{
 				//Img Malade
-				GameObject.Find("LapinBox4").transform.localScale = new Vector3(tailleSmall,tailleSmall,1);
-				GameObject.Find("LapinBox4").transform.localPosition = new Vector3(0.0f,heightSmall,0);
+				GameObject.Find("LapinBox4").transform.localScale = new Vector3(scale,scale,1);
+				GameObject.Find("LapinBox4").transform.localPosition = new Vector3(0.0f,y,0);
 
 				GameObject.Find("LapinBox").transform.localScale = new Vector3(0,0,1);
 				GameObject.Find("LapinBox").transform.localPosition = new Vector3(0,0,0);
@@ -215,10 +215,10 @@ public partial class BunnyKiller: MonoBehaviour {
 
 				//Img Boss
 				
-				GameObject.Find("LapinBox4").transform.localScale = new Vector3(tailleSmall*2,tailleSmall*2,1);
-				heightSmall = (tailleSmall*2)/bigToSmall;
-				heightSmall = smallToBigHeight + (bigToSmallHeight-smallToBigHeight)*heightSmall;
-				GameObject.Find("LapinBox4").transform.localPosition = new Vector3(0.0f,heightSmall,0);
+				GameObject.Find("LapinBox4").transform.localScale = new Vector3(scale*2,scale*2,1);
+				y = (scale*2)/scaleMax;
+				y = yMin + (yMax-yMin)*y;
+				GameObject.Find("LapinBox4").transform.localPosition = new Vector3(0.0f,y,0);
 			}
 
 			GameObject.Find("LapinBox2").transform.localScale = new Vector3(0,0,1);
@@ -242,8 +242,8 @@ public partial class BunnyKiller: MonoBehaviour {
 				GameObject.Find("LapinBox").transform.localScale = new Vector3(0,0,1);
 				GameObject.Find("LapinBox").transform.localPosition = new Vector3(0,0,0);
 
-				GameObject.Find("LapinBox2").transform.localScale = new Vector3(tailleSmall,tailleSmall,1);
-				GameObject.Find("LapinBox2").transform.localPosition = new Vector3(0.0f,heightSmall,0);
+				GameObject.Find("LapinBox2").transform.localScale = new Vector3(scale,scale,1);
+				GameObject.Find("LapinBox2").transform.localPosition = new Vector3(0.0f,y,0);
 
 				GameObject.Find("LapinBox3").transform.localScale = new Vector3(0,0,1);
 				GameObject.Find("LapinBox3").transform.localPosition = new Vector3(0,0,0);
@@ -252,10 +252,10 @@ public partial class BunnyKiller: MonoBehaviour {
 				GameObject.Find("LapinBox4").transform.localPosition = new Vector3(0,0,0);
 
 				//Img Gourmet
-				GameObject.Find("LapinBox2").transform.localScale = new Vector3(tailleSmall*1.3f,tailleSmall*1.3f,1);
-				heightSmall = (tailleSmall*1.3f)/bigToSmall;
-				heightSmall = smallToBigHeight + (bigToSmallHeight-smallToBigHeight)*heightSmall;
-				GameObject.Find("LapinBox2").transform.localPosition = new Vector3(0.0f,heightSmall,0);
+				GameObject.Find("LapinBox2").transform.localScale = new Vector3(scale*1.3f,scale*1.3f,1);
+				y = (scale*1.3f)/scaleMax;
+				y = yMin + (yMax-yMin)*y;
+				GameObject.Find("LapinBox2").transform.localPosition = new Vector3(0.0f,y,0);
 			}else{
 				realMaxEnemyLife = currentMaxEnemyLife;
 				isGourmet = false;
@@ -273,8 +273,8 @@ public partial class BunnyKiller: MonoBehaviour {
 					if(currentMaxEnemyLife<1){
 						currentMaxEnemyLife = 1;
 					}
-					GameObject.Find("LapinBox3").transform.localScale = new Vector3(tailleSmall,tailleSmall,1);
-					GameObject.Find("LapinBox3").transform.localPosition = new Vector3(0.0f,heightSmall,0);
+					GameObject.Find("LapinBox3").transform.localScale = new Vector3(scale,scale,1);
+					GameObject.Find("LapinBox3").transform.localPosition = new Vector3(0.0f,y,0);
 
 					GameObject.Find("LapinBox4").transform.localScale = new Vector3(0,0,1);
 					GameObject.Find("LapinBox4").transform.localPosition = new Vector3(0,0,0);
@@ -290,8 +290,8 @@ public partial class BunnyKiller: MonoBehaviour {
 					
 					if(pourcentMaladie > 0){
 
-						GameObject.Find("LapinBox4").transform.localScale = new Vector3(tailleSmall,tailleSmall,1);
-						GameObject.Find("LapinBox4").transform.localPosition = new Vector3(0.0f,heightSmall,0);
+						GameObject.Find("LapinBox4").transform.localScale = new Vector3(scale,scale,1);
+						GameObject.Find("LapinBox4").transform.localPosition = new Vector3(0.0f,y,0);
 
 						GameObject.Find("LapinBox").transform.localScale = new Vector3(0,0,1);
 						GameObject.Find("LapinBox").transform.localPosition = new Vector3(0,0,0);
@@ -302,8 +302,8 @@ public partial class BunnyKiller: MonoBehaviour {
 						currentEnemy.GetComponent<Animator>().SetTrigger("Appear");
 
 					}else{
-						GameObject.Find("LapinBox").transform.localScale = new Vector3(tailleSmall,tailleSmall,1);
-						GameObject.Find("LapinBox").transform.localPosition = new Vector3(0.0f,heightSmall,0);
+						GameObject.Find("LapinBox").transform.localScale = new Vector3(scale,scale,1);
+						GameObject.Find("LapinBox").transform.localPosition = new Vector3(0.0f,y,0);
 
 						GameObject.Find("LapinBox4").transform.localScale = new Vector3(0,0,1);
 						GameObject.Find("LapinBox4").transform.localPosition = new Vector3(0,0,0);
@@ -337,21 +337,21 @@ public partial class BunnyKiller: MonoBehaviour {
 	private void majTextEffectPower2(){
 
 		double valeur = currentValeurCarottes;
-		double nombreEnnmis = currentEnemyCarottes + Math.Floor(currentEnemyCarottes*bonusCarottesParLapin/100);
+		double carottesParLapin = currentEnemyCarottes + Math.Floor(currentEnemyCarottes*bonusCarottesParLapin/100);
 		
 		if(currentLevel%bossEvery == 0){
-			nombreEnnmis = nombreEnnmis*3f;
+			carottesParLapin = carottesParLapin*3f;
 			valeur = valeur + (valeur)*(bonusCarottesBoss/100);
 		}
 		
 		if(isGourmet){
-			nombreEnnmis = nombreEnnmis*3f;
+			carottesParLapin = carottesParLapin*3f;
 			valeur = valeur + (valeur)*(bonusCarottesLapinGourmet/100);
 		}else if(isMaudit){
-			nombreEnnmis = 0;
+			carottesParLapin = 0;
 		}
 		
-		double total = (valeur+Math.Floor(valeur*bonusValeurCarottes/100))*nombreEnnmis*(power2Effect+Math.Floor(power2Effect*(power2EffectArtifact/100)))/100;
+		double total = (valeur+Math.Floor(valeur*bonusValeurCarottes/100))*carottesParLapin*(power2Effect+Math.Floor(power2Effect*(power2EffectArtifact/100)))/100;
 		
 		if(pourcentMaladie > 0){
 			total = (total - Math.Floor(total*((float)pourcentMaladie/100)));

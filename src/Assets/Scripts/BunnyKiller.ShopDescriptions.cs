@@ -62,15 +62,15 @@ public partial class BunnyKiller : MonoBehaviour {
 	public void majDescription(int nombre) {
 
 
-		Upgrade[] particleItemClicked = GameObject.Find ("Shop").GetComponentsInChildren<Upgrade> ();
-		Upgrade[] particleCouture = GameObject.Find ("Couture").GetComponentsInChildren<Upgrade> ();
-		Upgrade[] particlePuit = GameObject.Find ("Puit").GetComponentsInChildren<Upgrade> ();
-		Upgrade[][] listPower = new Upgrade[3][]; 
-		listPower [0] = particleItemClicked;
-		listPower [1] = particleCouture;
-		listPower [2] = particlePuit;
+		Upgrade[] shopUpgrades = GameObject.Find ("Shop").GetComponentsInChildren<Upgrade> ();
+		Upgrade[] coutureUpgrades = GameObject.Find ("Couture").GetComponentsInChildren<Upgrade> ();
+		Upgrade[] puitUpgrades = GameObject.Find ("Puit").GetComponentsInChildren<Upgrade> ();
+		Upgrade[][] upgradeLists = new Upgrade[3][]; 
+		upgradeLists [0] = shopUpgrades;
+		upgradeLists [1] = coutureUpgrades;
+		upgradeLists [2] = puitUpgrades;
 
-		foreach (Upgrade[] item in listPower) {
+		foreach (Upgrade[] item in upgradeLists) {
 			foreach (Upgrade item2 in item) {
 				Text[] allText = item2.GetComponentsInChildren<Text> ();
 				double actualNumber = -1;
@@ -562,10 +562,10 @@ public partial class BunnyKiller : MonoBehaviour {
 		//Artifacts
 
 		if (!isArtifactSelected) {
-			Upgrade[] particleArtifacts = GameObject.Find ("Artifacts").GetComponentsInChildren<Upgrade> ();
+			Upgrade[] artifactUpgrades = GameObject.Find ("Artifacts").GetComponentsInChildren<Upgrade> ();
 
 			                       
-			foreach (Upgrade item in particleArtifacts) {
+			foreach (Upgrade item in artifactUpgrades) {
 
 				//Check price
 				if (nombrePattes < Math.Floor(artifactDescription.currentPriceArtifact) && !isInfoHunter) {	
@@ -588,9 +588,9 @@ public partial class BunnyKiller : MonoBehaviour {
 
 	public void checkPricePuit(){
 
-		Upgrade[] particlePuit = GameObject.Find ("Puit").GetComponentsInChildren<Upgrade> ();
+		Upgrade[] puitUpgrades = GameObject.Find ("Puit").GetComponentsInChildren<Upgrade> ();
 
-		foreach (Upgrade item2 in particlePuit) {
+		foreach (Upgrade item2 in puitUpgrades) {
 			Text[] allText = item2.GetComponentsInChildren<Text> ();
 			double actualNumber = -1;
 

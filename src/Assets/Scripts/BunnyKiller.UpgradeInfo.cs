@@ -134,7 +134,7 @@ public partial class BunnyKiller : MonoBehaviour
 		string currentStatFormatted = string.Empty;
 		string upgradeStat = string.Empty;
 		string upgradeUnit = string.Empty;
-		string afterStatFormatted = string.Empty;
+		string upgradeStatFormatted = string.Empty;
 		string afterStat = string.Empty;
 		string afterStatUnit = string.Empty;
 		string finalStat = string.Empty;
@@ -143,10 +143,10 @@ public partial class BunnyKiller : MonoBehaviour
 		float coolDown = 0;
 		float duration = 0;
 		bool powerInfo = false;
-		bool isArchimede = false;
+		bool isTimeStat = false;
 		double newStatIncrease = 0;
 		double newStatIncreaseLoop = 0;
-		Sprite imageArtifact = null;
+		Sprite imageUpgrade = null;
 		if (num == 1) {
 			currentStatValue = System.Math.Floor (damage * (1 + (double)bonusDegat / 100));
 			Upgrade upgrade = GameObject.Find (num.ToString ()).GetComponent<Upgrade> ();
@@ -308,7 +308,7 @@ public partial class BunnyKiller : MonoBehaviour
 			currentStat = langue [45];
 			upgradeStat = langue [46];
 			afterStat = langue [47];
-			isArchimede = true;
+			isTimeStat = true;
 		}
 		if (num == 9) {
 			powerInfo = true;
@@ -375,19 +375,19 @@ public partial class BunnyKiller : MonoBehaviour
 			afterStatUnit = langue [62];
 
 		}
-		imageArtifact = GameObject.Find ("Info" + num.ToString ()).GetComponent<Image> ().sprite;
+		imageUpgrade = GameObject.Find ("Info" + num.ToString ()).GetComponent<Image> ().sprite;
 
-		if (!isArchimede) {
+		if (!isTimeStat) {
 			currentStatFormatted = convertDouble (currentStatValue, 10);
 		} else {
 			currentStatFormatted = convertToTime (currentStatValue);
 		}
-		if (!isArchimede) {
-			afterStatFormatted = convertDouble (currentStatIncrease, 10);
+		if (!isTimeStat) {
+			upgradeStatFormatted = convertDouble (currentStatIncrease, 10);
 		} else {
-			afterStatFormatted = convertToTime (currentStatIncrease);
+			upgradeStatFormatted = convertToTime (currentStatIncrease);
 		}
-		if (!isArchimede) {
+		if (!isTimeStat) {
 			finalStat = convertDouble (currentStatValue + currentStatIncrease, 10);
 		} else {
 			finalStat = convertToTime (currentStatValue + currentStatIncrease);
@@ -397,10 +397,10 @@ public partial class BunnyKiller : MonoBehaviour
 		GameObject.Find ("InfoCurrent").GetComponent<Text> ().text = currentStat;
 		GameObject.Find ("InfoCurrent2").GetComponent<Text> ().text = currentStatFormatted + unit;
 		GameObject.Find ("InfoUpgrade").GetComponent<Text> ().text = upgradeStat;
-		GameObject.Find ("InfoUpgrade2").GetComponent<Text> ().text = afterStatFormatted + upgradeUnit;
+		GameObject.Find ("InfoUpgrade2").GetComponent<Text> ().text = upgradeStatFormatted + upgradeUnit;
 		GameObject.Find ("InfoAfter").GetComponent<Text> ().text = afterStat;
 		GameObject.Find ("InfoAfter2").GetComponent<Text> ().text = finalStat + afterStatUnit;
-		GameObject.Find ("InfoLogo").GetComponent<SpriteRenderer> ().sprite = imageArtifact;
+		GameObject.Find ("InfoLogo").GetComponent<SpriteRenderer> ().sprite = imageUpgrade;
 
 		if (powerInfo) {
 			int minutes = Mathf.FloorToInt (coolDown / 60F);

@@ -661,8 +661,8 @@ public partial class BunnyKiller : MonoBehaviour
 		poolCarrotsTexts = new GameObject[3000];
 
 		for (int i = 0; i < 300; i++) {
-			string cityNb = " " + i;
-			poolCarrotsTexts [i] = GameObject.Find ("CarotsAddText(Clone)" + cityNb);
+			string cloneSuffix = " " + i;
+			poolCarrotsTexts [i] = GameObject.Find ("CarotsAddText(Clone)" + cloneSuffix);
 			poolCarrotsTexts [i].transform.SetParent (GameObject.Find ("CarrotsAddTexts").transform);//Je cache les carottes dans ma poche
 			poolCarrotsTexts [i].SetActive (false);
 		}
@@ -682,8 +682,8 @@ public partial class BunnyKiller : MonoBehaviour
 		poolDamageTexts = new GameObject[3000];
 
 		for (int i = 0; i < 300; i++) {
-			string cityNb = " " + i;
-			poolDamageTexts [i] = GameObject.Find ("DamageText(Clone)" + cityNb);
+			string cloneSuffix = " " + i;
+			poolDamageTexts [i] = GameObject.Find ("DamageText(Clone)" + cloneSuffix);
 			poolDamageTexts [i].transform.SetParent (GameObject.Find ("DamageTexts").transform);//Je cache les carottes dans ma poche		
 			poolDamageTexts [i].SetActive (false);
 		}
@@ -692,8 +692,8 @@ public partial class BunnyKiller : MonoBehaviour
 		poolCarrots = new GameObject[3000];
 
 		for (int i = 0; i < 300; i++) {
-			string cityNb = " " + i;
-			poolCarrots [i] = GameObject.Find ("Carotte(Clone)" + cityNb);
+			string cloneSuffix = " " + i;
+			poolCarrots [i] = GameObject.Find ("Carotte(Clone)" + cloneSuffix);
 			poolCarrots [i].transform.SetParent (GameObject.Find ("PoolCarrots").transform);
 			poolCarrots [i].SetActive (false);
 			carrotsCreated++;

@@ -68,16 +68,16 @@ public class Carotte : MonoBehaviour
 	{
 		if (pickedUp)
 		{
-			float distCovered = journeyLength / 30;
+			float fracJourney = journeyLength / 30;
 
 			// Set our position as a fraction of the distance between the markers.
-			transform.position = Vector3.Lerp(startMarker.position, endMarker.position, distCovered);
+			transform.position = Vector3.Lerp(startMarker.position, endMarker.position, fracJourney);
 		}
 		else
 		{
-			float nextX = GetComponent<Rigidbody2D>().velocity.x / 0.5f * Time.deltaTime;
-			float nextY = GetComponent<Rigidbody2D>().velocity.y / 0.5f * Time.deltaTime;
-			GetComponent<Rigidbody2D>().velocity -= new Vector2(nextX, nextY);
+			float decX = GetComponent<Rigidbody2D>().velocity.x / 0.5f * Time.deltaTime;
+			float decY = GetComponent<Rigidbody2D>().velocity.y / 0.5f * Time.deltaTime;
+			GetComponent<Rigidbody2D>().velocity -= new Vector2(decX, decY);
 		}
 
 
@@ -110,7 +110,7 @@ public class Carotte : MonoBehaviour
 
 			if (!isProg)
 			{
-				bool instantiateText = false;
+				bool isAssigned = false;
 				int poolNb = -1;
 				foreach (GameObject poolText in main.poolCarrotsTexts)
 				{
@@ -120,7 +120,7 @@ public class Carotte : MonoBehaviour
 						poolText.GetComponentInChildren<Text>().text = "+" + main.convertDouble(valeur, 1);
 						poolText.transform.localPosition = this.transform.localPosition;
 						poolText.GetComponentInChildren<DamageText>().progDelete();
-						instantiateText = true;
+						isAssigned = true;
 						break;
 					}
 					poolNb++;
@@ -130,7 +130,7 @@ public class Carotte : MonoBehaviour
 					}
 				}
 
-				if (!instantiateText && !main.poolCarrotsTexts[poolNb])
+				if (!isAssigned && !main.poolCarrotsTexts[poolNb])
 				{
 					main.poolCarrotsTexts[poolNb] = Instantiate(Resources.Load("CarotsAddText", typeof(GameObject))) as GameObject;
 					main.poolCarrotsTexts[poolNb].transform.SetParent(GameObject.Find("CarrotsAddTexts").transform);
@@ -157,7 +157,7 @@ public class Carotte : MonoBehaviour
 			Invoke("addCarotte", 0.2f);
 			Invoke("delete", 0.3f);
 
-				bool instantiateText = false;
+				bool isAssigned = false;
 				int poolNb = -1;
 				foreach (GameObject poolText in main.poolCarrotsTexts)
 				{
@@ -167,7 +167,7 @@ public class Carotte : MonoBehaviour
 						poolText.GetComponentInChildren<Text>().text = "+" + main.convertDouble(valeur, 1);
 						poolText.transform.localPosition = this.transform.localPosition;
 						poolText.GetComponentInChildren<DamageText>().progDelete();
-						instantiateText = true;
+						isAssigned = true;
 						break;
 					}
 					poolNb++;
@@ -177,7 +177,7 @@ public class Carotte : MonoBehaviour
 					}
 				}
 
-				if (!instantiateText && !main.poolCarrotsTexts[poolNb])
+				if (!isAssigned && !main.poolCarrotsTexts[poolNb])
 				{
 					main.poolCarrotsTexts[poolNb] = Instantiate(Resources.Load("CarotsAddText", typeof(GameObject))) as GameObject;
 					main.poolCarrotsTexts[poolNb].transform.SetParent(GameObject.Find("CarrotsAddTexts").transform);

@@ -379,11 +379,11 @@ public class Jardin : MonoBehaviour {
 					GameObject.Find ("StatsJardinBox").transform.localScale = new Vector3(1,1,1);
 					}
 				}
-				double jardinPuitsMaxCapacity = 0;
+				double fillRatio = 0;
 				if (maxCapacity != 0) {
-					jardinPuitsMaxCapacity = (double)capacity / maxCapacity;
+					fillRatio = (double)capacity / maxCapacity;
 				}
-				GameObject.Find ("CurrentCapacity").GetComponent<Image> ().rectTransform.sizeDelta = new Vector2 (1, (float)(2.5 * jardinPuitsMaxCapacity));
+				GameObject.Find ("CurrentCapacity").GetComponent<Image> ().rectTransform.sizeDelta = new Vector2 (1, (float)(2.5 * fillRatio));
 				if (maxCapacity == 0) {
 					GameObject.Find ("TextCurrentCapacity2").GetComponent<Text> ().text = "0%";
 				}
@@ -527,16 +527,16 @@ public class Jardin : MonoBehaviour {
 					lastTimeRecolte = Time.time;
 				}
 				double capaciteManquante = maxCapacity - capacity;
-				double carottesManquantes = capaciteManquante / System.Math.Floor(carotsWon) * System.Math.Floor(timeToFill);
-				double carottesLeft = System.Math.Floor(carottesManquantes);
-				if (carottesLeft > maxTimeToFill) {
-					carottesLeft = maxTimeToFill;
+				double tempsManquant = capaciteManquante / System.Math.Floor(carotsWon) * System.Math.Floor(timeToFill);
+				double tempLeft = System.Math.Floor(tempsManquant);
+				if (tempLeft > maxTimeToFill) {
+					tempLeft = maxTimeToFill;
 				}
 				if (main.isAuto == false) {
-					PlayerPrefs.SetString ("TempsRestantRecolte", System.Math.Floor (carottesLeft).ToString ("R"));
+					PlayerPrefs.SetString ("TempsRestantRecolte", System.Math.Floor (tempLeft).ToString ("R"));
 				}
 				if (capacity < maxCapacity) {
-					GameObject.Find ("TextCurrentCapacity3").GetComponent<Text> ().text = "Max :\n" + main.convertToTime (carottesLeft);
+					GameObject.Find ("TextCurrentCapacity3").GetComponent<Text> ().text = "Max :\n" + main.convertToTime (tempLeft);
 				}
 			}
 			planted += nombre;
@@ -562,22 +562,22 @@ public class Jardin : MonoBehaviour {
 				PlayerPrefs.SetString ("TimeLeftJardin", timeLeft.ToString ("R"));
 			}
 			updateStatsJardin ();
-			float multiply = (float)((maxCapacity - capacity)/maxCapacity * maxTimeToFill);
+			float timeToRefill = (float)((maxCapacity - capacity)/maxCapacity * maxTimeToFill);
 			if (main.isAuto == false) {
-				lastTimeRecolte = (float)(Time.time - maxTimeToFill + multiply - timeToFill * multiplicator);
+				lastTimeRecolte = (float)(Time.time - maxTimeToFill + timeToRefill - timeToFill * multiplicator);
 			}
 			if (main.isAuto == false) {
 				double capaciteManquante = maxCapacity - capacity;
-				double carottesManquantes = capaciteManquante / System.Math.Floor(carotsWon) * System.Math.Floor(timeToFill);
-				double carottesLeft = System.Math.Floor (carottesManquantes);
-				if (carottesLeft > maxTimeToFill) {
-					carottesLeft = maxTimeToFill;
+				double tempsManquant = capaciteManquante / System.Math.Floor(carotsWon) * System.Math.Floor(timeToFill);
+				double tempLeft = System.Math.Floor (tempsManquant);
+				if (tempLeft > maxTimeToFill) {
+					tempLeft = maxTimeToFill;
 				}
 				if (main.isAuto == false) {
-					PlayerPrefs.SetString ("TempsRestantRecolte", System.Math.Floor (carottesLeft).ToString ("R"));
+					PlayerPrefs.SetString ("TempsRestantRecolte", System.Math.Floor (tempLeft).ToString ("R"));
 				}
 				if (capacity < maxCapacity) {
-					GameObject.Find ("TextCurrentCapacity3").GetComponent<Text> ().text = "Max :\n" + main.convertToTime (carottesLeft);
+					GameObject.Find ("TextCurrentCapacity3").GetComponent<Text> ().text = "Max :\n" + main.convertToTime (tempLeft);
 				}
 			}
 		}

@@ -116,17 +116,17 @@ public class Pet : MonoBehaviour {
 			GameObject.Find ("PriceStats").GetComponent<UnityEngine.UI.Text> ().text = main.langue[341]+main.convertDouble (priceAmelioration, 10);
 			GameObject.Find ("StatsFond").transform.localScale = new Vector3 (1, 1, 1);
 
-			double td1 = Math.Floor(damageReal*(1+(main.bonusDegat/100)));
+			double damageWithBonus = Math.Floor(damageReal*(1+(main.bonusDegat/100)));
 
-			double degatStats = td1+Math.Floor(td1*degatBonus);
+			double degatStats = damageWithBonus+Math.Floor(damageWithBonus*degatBonus);
 
 			GameObject.Find ("DamagePetStats").GetComponent<UnityEngine.UI.Text> ().text = main.convertDouble (degatStats, 10);
 			
-			double td2 = (td1*degatAugmentation);
+			double nextLevelDamage = (damageWithBonus*degatAugmentation);
 
-		td2 += Math.Floor(td2*degatBonus);
+		nextLevelDamage += Math.Floor(nextLevelDamage*degatBonus);
 
-			GameObject.Find ("DegatAddedStats").GetComponent<UnityEngine.UI.Text> ().text = main.langue[340]+main.convertDouble (td2, 10);
+			GameObject.Find ("DegatAddedStats").GetComponent<UnityEngine.UI.Text> ().text = main.langue[340]+main.convertDouble (nextLevelDamage, 10);
 			
 			GameObject.Find ("AttaquePetStats").GetComponent<UnityEngine.UI.Text> ().text = " 1 / " + (Math.Floor ((1f / (float)(attaqueSpeed / 4f))*100)/100) + "sec";
 			

@@ -71,24 +71,24 @@ public class pompon : MonoBehaviour {
 			bool isAssigned = false;
 
 			int index = -1;
-			foreach (GameObject i in main.poolPomponsTexts){
+			foreach (GameObject poolText in main.poolPomponsTexts){
 
 
-				if(i!=null){
+				if(poolText!=null){
 
-					if (!i.active) {
+					if (!poolText.active) {
 					
-						i.active = true;
-						i.GetComponentInChildren<Text> ().text = "+"+main.convertDouble(valeur);
-						i.transform.localPosition = this.transform.localPosition;
-						i.GetComponentInChildren<DamageText>().progDelete();
+						poolText.active = true;
+						poolText.GetComponentInChildren<Text> ().text = "+"+main.convertDouble(valeur);
+						poolText.transform.localPosition = this.transform.localPosition;
+						poolText.GetComponentInChildren<DamageText>().progDelete();
 						isAssigned = true;
 						break;
 					}
 
 				}
 				index++;
-				if(i==null){
+				if(poolText==null){
 					break;
 				}
 			}
@@ -125,22 +125,22 @@ public class pompon : MonoBehaviour {
 
 			bool isAssigned = false;
 			int index = -1;
-			foreach (GameObject i in main.poolPomponsTexts){
+			foreach (GameObject poolText in main.poolPomponsTexts){
 
-				if(i!=null){
+				if(poolText!=null){
 					
-					if (!i.active) {
-						i.active = true;
-						i.GetComponentInChildren<Text> ().text = "+"+main.convertDouble(valeur);
-						i.transform.localPosition = this.transform.localPosition;
-						i.GetComponentInChildren<DamageText>().progDelete();
+					if (!poolText.active) {
+						poolText.active = true;
+						poolText.GetComponentInChildren<Text> ().text = "+"+main.convertDouble(valeur);
+						poolText.transform.localPosition = this.transform.localPosition;
+						poolText.GetComponentInChildren<DamageText>().progDelete();
 						isAssigned = true;
 						break;
 					}
 
 				}
 				index++;
-				if(i==null){
+				if(poolText==null){
 					break;
 				}
 			}
