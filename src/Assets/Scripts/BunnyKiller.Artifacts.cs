@@ -72,7 +72,7 @@ public partial class BunnyKiller : MonoBehaviour
 				PlayerPrefs.SetInt("TirageArtifact" + i, artifactTire);
 				dejaTire[i] = artifactTire;
 				GameObject.Find("artifact" + artifactTire).transform.localScale = new Vector3(60f, 60f, 1f);
-				GameObject.Find("artifact" + artifactTire).transform.localPosition = new Vector3(-33f + (float)(x - 1) * 73f, 95f + (float)(y - 1) * -80f, 1f);
+				GameObject.Find("artifact" + artifactTire).transform.localPosition = new Vector3(-33f + (x - 1) * 73f, 95f + (y - 1) * -80f, 1f);
 				x++;
 				if (x > 3)
 				{
@@ -84,7 +84,7 @@ public partial class BunnyKiller : MonoBehaviour
 		if (nbrArtifactsBought < maxArtifacts)
 		{
 			GameObject.Find("artifactMystere").transform.localScale = new Vector3(60f, 60f, 1f);
-			GameObject.Find("artifactMystere").transform.localPosition = new Vector3(-33f + (float)(x - 1) * 73f, 95f + (float)(y - 1) * -80f, 1f);
+			GameObject.Find("artifactMystere").transform.localPosition = new Vector3(-33f + (x - 1) * 73f, 95f + (y - 1) * -80f, 1f);
 			x++;
 			if (x > 3)
 			{
@@ -385,7 +385,7 @@ public partial class BunnyKiller : MonoBehaviour
 		for (int i = 0; i < nbrArtifactsBought; i++)
 		{
 			objetBought[i].transform.localScale = new Vector3(1f, 1f, 1f);
-			objetBought[i].transform.localPosition = new Vector3(0.4f + (float)(x - 1) * 1.04f, -1.36f - (float)(y - 1) * 1.08f, -0.1f);
+			objetBought[i].transform.localPosition = new Vector3(0.4f + (x - 1) * 1.04f, -1.36f - (y - 1) * 1.08f, -0.1f);
 			x++;
 			if (x > 4)
 			{
@@ -492,7 +492,7 @@ public partial class BunnyKiller : MonoBehaviour
 				Upgrade artifact = GameObject.Find("artifact" + art).GetComponent<Upgrade>();
 				if (!artifact.isArtifactBought)
 				{
-					artifact.transform.localPosition = new Vector3(-33f + (float)(x - 1) * 73f, 95f + (float)(y - 1) * -80f, 1f);
+					artifact.transform.localPosition = new Vector3(-33f + (x - 1) * 73f, 95f + (y - 1) * -80f, 1f);
 					x++;
 					if (x > 3)
 					{
@@ -503,7 +503,7 @@ public partial class BunnyKiller : MonoBehaviour
 			}
 		}
 		GameObject.Find("artifactMystere").transform.localScale = new Vector3(60f, 60f, 1f);
-		GameObject.Find("artifactMystere").transform.localPosition = new Vector3(-33f + (float)(x - 1) * 73f, 95f + (float)(y - 1) * -80f, 1f);
+		GameObject.Find("artifactMystere").transform.localPosition = new Vector3(-33f + (x - 1) * 73f, 95f + (y - 1) * -80f, 1f);
 		x++;
 		if (x > 3)
 		{

@@ -127,7 +127,7 @@ public partial class BunnyKiller: MonoBehaviour {
 		currentValeurCarottes = realValeurCarottes + extraValue;
 
 		if(isAffectedByMaladie && pourcentMaladie > 0){
-			currentValeurCarottes = (currentValeurCarottes - Math.Floor(currentValeurCarottes*((float)pourcentMaladie/100)));
+			currentValeurCarottes = (currentValeurCarottes - Math.Floor(currentValeurCarottes*(pourcentMaladie/100)));
 		}
 		currentValeurCarottes = Math.Floor(currentValeurCarottes*100)/100;
 		if(currentValeurCarottes<=0){
@@ -354,7 +354,7 @@ public partial class BunnyKiller: MonoBehaviour {
 		double total = (valeur+Math.Floor(valeur*bonusValeurCarottes/100))*carottesParLapin*(power2Effect+Math.Floor(power2Effect*(power2EffectArtifact/100)))/100;
 		
 		if(pourcentMaladie > 0){
-			total = (total - Math.Floor(total*((float)pourcentMaladie/100)));
+			total = (total - Math.Floor(total*(pourcentMaladie/100)));
 		}
 		
 		if(total < 1){

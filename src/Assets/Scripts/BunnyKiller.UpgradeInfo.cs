@@ -19,7 +19,7 @@ public partial class BunnyKiller : MonoBehaviour
 		if (realMaxEnemyLife < 1) {
 			realMaxEnemyLife = 1;
 		}
-		lastLevelCheck = (int)currentLevel;
+		lastLevelCheck = currentLevel;
 		currentMaxEnemyLife = realMaxEnemyLife;
 		currentEnemyLife = currentMaxEnemyLife;
 		currentLevel --;
@@ -40,9 +40,9 @@ public partial class BunnyKiller : MonoBehaviour
 		GameObject.Find ("Power4CDDisc").GetComponent<RectTransform> ().localScale = new Vector3 (1, 1, 1);
 		Invoke ("finishTravel", 0.6f);
 		if(!isAuto)
-			PlayerPrefs.SetInt ("Level", (int)currentLevel);
+			PlayerPrefs.SetInt ("Level", currentLevel);
 		if(!isAuto)
-			PlayerPrefs.SetInt ("LevelMax", (int)currentMaxLevel);
+			PlayerPrefs.SetInt ("LevelMax", currentMaxLevel);
 		if(!isAuto)
 			PlayerPrefs.SetString ("RealMaxEnemyLife", realMaxEnemyLife.ToString ("R"));
 		
@@ -148,7 +148,7 @@ public partial class BunnyKiller : MonoBehaviour
 		double newStatIncreaseLoop = 0;
 		Sprite imageUpgrade = null;
 		if (num == 1) {
-			currentStatValue = System.Math.Floor (damage * (1 + (double)bonusDegat / 100));
+			currentStatValue = System.Math.Floor (damage * (1 + bonusDegat / 100));
 			Upgrade upgrade = GameObject.Find (num.ToString ()).GetComponent<Upgrade> ();
 			currentStatIncrease = upgrade.damageAdded;
 			newStatIncrease = currentStatIncrease;
@@ -158,7 +158,7 @@ public partial class BunnyKiller : MonoBehaviour
 				newStatIncrease = System.Math.Floor (newStatIncrease + newStatIncreaseLoop);
 			}
 			currentStatIncrease = newStatIncrease;
-			currentStatIncrease = System.Math.Floor ((currentStatIncrease + damage) * (1 + (double)bonusDegat / 100)) - System.Math.Floor (damage * (1 + (double)bonusDegat / 100));
+			currentStatIncrease = System.Math.Floor ((currentStatIncrease + damage) * (1 + bonusDegat / 100)) - System.Math.Floor (damage * (1 + bonusDegat / 100));
 			name = langue [13];
 			description = langue [14];
 			currentStat = langue [15];
@@ -167,7 +167,7 @@ public partial class BunnyKiller : MonoBehaviour
 
 		}
 		if (num == 2) {
-			currentStatValue = currentEnemyCarottes + System.Math.Floor (currentEnemyCarottes * (double)bonusCarottesParLapin / 100);
+			currentStatValue = currentEnemyCarottes + System.Math.Floor (currentEnemyCarottes * bonusCarottesParLapin / 100);
 			Upgrade upgrade = GameObject.Find (num.ToString ()).GetComponent<Upgrade> ();
 			currentStatIncrease = upgrade.carotsAdded;
 			newStatIncrease = currentStatIncrease;
@@ -177,7 +177,7 @@ public partial class BunnyKiller : MonoBehaviour
 				newStatIncrease = System.Math.Floor (newStatIncrease + newStatIncreaseLoop);
 			}
 			currentStatIncrease = newStatIncrease;
-			currentStatIncrease = System.Math.Floor ((currentStatIncrease + currentEnemyCarottes) * (1 + (double)bonusCarottesParLapin / 100)) - System.Math.Floor (currentEnemyCarottes * (1 + (double)bonusCarottesParLapin / 100));
+			currentStatIncrease = System.Math.Floor ((currentStatIncrease + currentEnemyCarottes) * (1 + bonusCarottesParLapin / 100)) - System.Math.Floor (currentEnemyCarottes * (1 + bonusCarottesParLapin / 100));
 			name = langue [18];
 			description = langue [19];
 			currentStat = langue [20];
@@ -185,7 +185,7 @@ public partial class BunnyKiller : MonoBehaviour
 			afterStat = langue [22];
 		}
 		if (num == 3) {
-			currentStatValue = currentValeurCarottes + System.Math.Floor (currentValeurCarottes * (double)bonusValeurCarottes / 100);
+			currentStatValue = currentValeurCarottes + System.Math.Floor (currentValeurCarottes * bonusValeurCarottes / 100);
 			Upgrade upgrade = GameObject.Find (num.ToString ()).GetComponent<Upgrade> ();
 			currentStatIncrease = upgrade.carotsValue;
 			newStatIncrease = currentStatIncrease;
@@ -195,7 +195,7 @@ public partial class BunnyKiller : MonoBehaviour
 				newStatIncrease = System.Math.Floor (newStatIncrease + newStatIncreaseLoop);
 			}
 			currentStatIncrease = newStatIncrease;
-			currentStatIncrease = System.Math.Floor ((currentStatIncrease + currentValeurCarottes) * (1 + (double)bonusValeurCarottes / 100)) - System.Math.Floor (currentValeurCarottes * (1 + (double)bonusValeurCarottes / 100));
+			currentStatIncrease = System.Math.Floor ((currentStatIncrease + currentValeurCarottes) * (1 + bonusValeurCarottes / 100)) - System.Math.Floor (currentValeurCarottes * (1 + bonusValeurCarottes / 100));
 			currentStatIncrease += System.Math.Floor (currentStatIncrease * levelValueBonus);
 			name = "Valeur des carottes";
 			description = "Augmente la valeur des carottes";

@@ -381,7 +381,7 @@ public class Jardin : MonoBehaviour {
 				}
 				double fillRatio = 0;
 				if (maxCapacity != 0) {
-					fillRatio = (double)capacity / maxCapacity;
+					fillRatio = capacity / maxCapacity;
 				}
 				GameObject.Find ("CurrentCapacity").GetComponent<Image> ().rectTransform.sizeDelta = new Vector2 (1, (float)(2.5 * fillRatio));
 				if (maxCapacity == 0) {
@@ -416,8 +416,8 @@ public class Jardin : MonoBehaviour {
 				}
 				carotsWon = (1+bonusPompon+bonusPuit);
 				if(secondToDisplay <= 1){
-					carotsWon = (double)(planted * (jardinMultiplicator+jardinMultiplicator*main.bonusRendementJardin/100) / maxTimeToFill);
-					carotsWon = (double)(carotsWon + carotsWon*main.bonusCapaciteJardin/100);
+					carotsWon = planted * (jardinMultiplicator+jardinMultiplicator*main.bonusRendementJardin/100) / maxTimeToFill;
+					carotsWon = carotsWon + carotsWon*main.bonusCapaciteJardin/100;
 					carotsWon += (bonusPompon+bonusPuit);
 					carotsPerSecOrMin = "+"+main.convertDouble(carotsWon)+"  / "+System.Math.Floor(timeToFill)+" sec";
 				}

@@ -70,7 +70,7 @@ public class Oeuf : MonoBehaviour {
 			
 			if (!added && !main.poolDamageTexts[i])
 			{
-				main.poolDamageTexts[i] = (GameObject) Instantiate(Resources.Load("DamageText", typeof(GameObject))) as GameObject;
+				main.poolDamageTexts[i] = Instantiate(Resources.Load("DamageText", typeof(GameObject))) as GameObject;
 				main.poolDamageTexts[i].transform.SetParent(GameObject.Find("DamageTexts").transform);
 				
 				main.poolDamageTexts[i].SetActive(true);

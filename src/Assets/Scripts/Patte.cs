@@ -59,7 +59,7 @@ public class Patte : MonoBehaviour {
 			Invoke ("addCarotte", 0.2f);
 			Invoke ("delete", 0.3f);
 
-			GameObject co = (GameObject) Instantiate(Resources.Load("PatteAddText", typeof(GameObject))) as GameObject;
+			GameObject co = Instantiate(Resources.Load("PatteAddText", typeof(GameObject))) as GameObject;
 			
 			co.GetComponentInChildren<UnityEngine.UI.Text>().text = "+"+main.convertDouble(valeur,1);
 
@@ -81,7 +81,7 @@ public class Patte : MonoBehaviour {
 			Invoke ("addCarotte", 0.2f);
 			Invoke ("delete", 0.4f);
 
-			GameObject co = (GameObject) Instantiate(Resources.Load("PatteAddText", typeof(GameObject))) as GameObject;
+			GameObject co = Instantiate(Resources.Load("PatteAddText", typeof(GameObject))) as GameObject;
 			
 			co.GetComponentInChildren<UnityEngine.UI.Text>().text = "+"+main.convertDouble(valeur,1);
 			

@@ -55,7 +55,7 @@ public class cursedCoin : MonoBehaviour {
 			Invoke ("addCarotte", 0.2f);
 			Invoke ("delete", 0.3f);
 			
-			GameObject co = (GameObject) Instantiate(Resources.Load("CursedCoinAddText", typeof(GameObject))) as GameObject;
+			GameObject co = Instantiate(Resources.Load("CursedCoinAddText", typeof(GameObject))) as GameObject;
 			
 			co.GetComponentInChildren<UnityEngine.UI.Text>().text = "+"+main.convertDouble(valeur,1);
 			
@@ -78,7 +78,7 @@ public class cursedCoin : MonoBehaviour {
 			Invoke ("addCarotte", 0.2f);
 			Invoke ("delete", 0.4f);
 
-			GameObject co = (GameObject) Instantiate(Resources.Load("CursedCoinAddText", typeof(GameObject))) as GameObject;
+			GameObject co = Instantiate(Resources.Load("CursedCoinAddText", typeof(GameObject))) as GameObject;
 			
 			co.GetComponentInChildren<UnityEngine.UI.Text>().text = "+"+main.convertDouble(valeur,1);
 			
