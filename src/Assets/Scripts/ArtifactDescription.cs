@@ -276,8 +276,7 @@ public class ArtifactDescription : MonoBehaviour
 		double sell = 0;
 		sell = upgrade.patteDepensee;
 		double resell = System.Math.Ceiling(realPriceArtifact / priceArtifactAugmentation);
-		double resell2 = System.Math.Floor(resell - resell*main.bonusPriceArtifact/100);
-		sell += resell2;
+		sell += System.Math.Floor(resell - resell*main.bonusPriceArtifact/100);
 		GameObject.Find("TextVendreInventaire").GetComponent<Text>().text = main.convertDouble(sell, 10)+main.langue[138];
 		GameObject.Find("InfoPackInventaire").transform.localScale = new Vector3(1f, 1f, 1f);
 		artefactOpen = upgrade.artifactNumber;
@@ -922,8 +921,7 @@ public class ArtifactDescription : MonoBehaviour
 			double sell = 0;
 			sell = artefact.patteDepensee;
 			double resell = System.Math.Ceiling(realPriceArtifact / priceArtifactAugmentation);
-			double resell2 = System.Math.Floor(resell - resell*main.bonusPriceArtifact/100);
-			sell += resell2;
+			sell += System.Math.Floor(resell - resell*main.bonusPriceArtifact/100);
 			pattesEnRecuperation = sell;
 			GameObject.Find("InfoPackInventaire").transform.localScale = new Vector3(0f, 0f, 1f);
 			GameObject.Find("InfoPackInventaireVendre").transform.localScale = new Vector3(1f, 1f, 1f);

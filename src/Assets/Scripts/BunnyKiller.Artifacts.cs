@@ -102,8 +102,7 @@ public partial class BunnyKiller : MonoBehaviour
 	private void hideArtifacts()
 	{
 		Upgrade[] componentsInChildren = GameObject.Find("Artifacts").GetComponentsInChildren<Upgrade>();
-		Upgrade[] array = componentsInChildren;
-		foreach (Upgrade upgrade in array)
+		foreach (Upgrade upgrade in componentsInChildren)
 		{
 			upgrade.transform.localScale = new Vector3(0f, 0f, 1f);
 		}
@@ -145,8 +144,7 @@ public partial class BunnyKiller : MonoBehaviour
 			bool artifactOk = false;
 			while (!artifactOk)
 			{
-				int[] array = artifactsBought;
-				foreach (int artiTestNum in array)
+				foreach (int artiTestNum in artifactsBought)
 				{
 					if (artifactNum == artiTestNum)
 					{
@@ -213,9 +211,8 @@ public partial class BunnyKiller : MonoBehaviour
 		}
 		Sprite sprite = newUpgrade.GetComponentInChildren<SpriteRenderer>().sprite;
 		GameObject.Find("SpriteItemAcquis").GetComponent<SpriteRenderer>().sprite = sprite;
-		Animator[] array2 = GameObject.Find("ArtifactAcquis").GetComponentsInChildren<Animator>();
-		Animator[] array3 = array2;
-		foreach (Animator animator in array3)
+		Animator[] animators = GameObject.Find("ArtifactAcquis").GetComponentsInChildren<Animator>();
+		foreach (Animator animator in animators)
 		{
 			animator.enabled = true;
 		}
@@ -252,9 +249,8 @@ public partial class BunnyKiller : MonoBehaviour
 	{
 		GameObject.Find("MesArtifactsHunter").GetComponent<Animator>().SetTrigger("Add");
 		playAudio("Zip");
-		Animator[] array = GameObject.Find("ArtifactAcquis").GetComponentsInChildren<Animator>();
-		Animator[] array2 = array;
-		foreach (Animator animator in array2)
+		Animator[] animators = GameObject.Find("ArtifactAcquis").GetComponentsInChildren<Animator>();
+		foreach (Animator animator in animators)
 		{
 			animator.enabled = false;
 		}
@@ -266,8 +262,7 @@ public partial class BunnyKiller : MonoBehaviour
 	{
 		isArtifactSelected = false;
 		Upgrade[] componentsInChildren = GameObject.Find("Artifacts").GetComponentsInChildren<Upgrade>();
-		Upgrade[] array = componentsInChildren;
-		foreach (Upgrade upgrade in array)
+		foreach (Upgrade upgrade in componentsInChildren)
 		{
 			if (upgrade.transform.localScale.x > 0f)
 			{
@@ -288,8 +283,7 @@ public partial class BunnyKiller : MonoBehaviour
 		cancelAchatArtifact();
 		Upgrade[] componentsInChildren = GameObject.Find("Artifacts").GetComponentsInChildren<Upgrade>();
 		Sprite sprite = GameObject.Find("buttonArtifactInfo").GetComponent<SpriteRenderer>().sprite;
-		Upgrade[] array = componentsInChildren;
-		foreach (Upgrade upgrade in array)
+		foreach (Upgrade upgrade in componentsInChildren)
 		{
 			if (upgrade.transform.localScale.x > 0f)
 			{
@@ -310,8 +304,7 @@ public partial class BunnyKiller : MonoBehaviour
 		isInfoHunter = true;
 		Upgrade[] componentsInChildren = GameObject.Find("Artifacts").GetComponentsInChildren<Upgrade>();
 		Sprite sprite = GameObject.Find("buttonArtifactBuy").GetComponent<SpriteRenderer>().sprite;
-		Upgrade[] array = componentsInChildren;
-		foreach (Upgrade upgrade in array)
+		foreach (Upgrade upgrade in componentsInChildren)
 		{
 			if (upgrade.transform.localScale.x > 0f)
 			{
@@ -484,8 +477,7 @@ public partial class BunnyKiller : MonoBehaviour
 		int x = 1;
 		Upgrade[] componentsInChildren = GameObject.Find("Artifacts").GetComponentsInChildren<Upgrade>();
 		//Position
-		int[] tabTrierArray = dejaTire;
-		foreach (int art in tabTrierArray)
+		foreach (int art in dejaTire)
 		{
 			if (art > 0)
 			{
@@ -526,8 +518,7 @@ public partial class BunnyKiller : MonoBehaviour
 		GameObject.Find("BunnyKiller").GetComponent<BoxCollider2D>().enabled = false;
 		patteRebornWin = 0.0;
 		double couteLevel = 1.0;
-		int bonusLevelPatte = 0;
-		bonusLevelPatte = 100;
+		int bonusLevelPatte = 100;
 		while(bonusLevelPatte < currentMaxLevel+100)
 		{
 			if (currentMaxLevel - bonusLevelPatte >= 0)
@@ -574,8 +565,7 @@ public partial class BunnyKiller : MonoBehaviour
 			return;
 		}
 		Pet[] componentsInChildren = GameObject.Find("CanvasParc").GetComponentsInChildren<Pet>();
-		Pet[] array = componentsInChildren;
-		foreach (Pet pet in array)
+		foreach (Pet pet in componentsInChildren)
 		{
 			if (pet.statsShown)
 			{

@@ -244,15 +244,13 @@ public partial class BunnyKiller : MonoBehaviour {
 			GameObject.Find("ComboBonus").GetComponent<Animator>().SetTrigger("Consume");
 			comboText.GetComponent<Animator>().SetTrigger("Consume");
 			Invoke("animateCarotteAdded", 0.8F);
-			Image myTime = GameObject.Find("ComboTime").GetComponentInChildren<Image>();
-			myTime.enabled = false;
+			GameObject.Find("ComboTime").GetComponentInChildren<Image>().enabled = false;
 			GameObject.Find("ComboTimeText").GetComponent<Text>().enabled = false;
 		}
 		else
 		{
 			
-			Image myTime2 = GameObject.Find("ComboTime2").GetComponentInChildren<Image>();
-			myTime2.enabled = false;
+			GameObject.Find("ComboTime2").GetComponentInChildren<Image>().enabled = false;
 			GameObject.Find("ComboTimeText2").GetComponent<Text>().enabled = false;
             currentCombo = 0;
             currentComboValue = 0;

@@ -432,8 +432,7 @@ public partial class BunnyKiller : MonoBehaviour {
 						poolCarrots [amountCount].transform.SetParent (GameObject.Find ("PoolCarrots").transform);
 						poolCarrots [amountCount].transform.localPosition = new Vector3 (0, -0.45f, -2);
 						poolCarrots [amountCount].transform.localPosition -= new Vector3 (0, 0, UnityEngine.Random.Range (0.0001f, 0.1f));
-						double valeur = valueToGive;
-						poolCarrots [amountCount].GetComponentInChildren<Carotte>().valeur = valeur;
+						poolCarrots [amountCount].GetComponentInChildren<Carotte>().valeur = valueToGive;
 						poolCarrots [amountCount].GetComponentInChildren<Carotte>().enemyNumber = this.currentLevel;
 						this.currentComboValue += valueToGive;
 						poolCarrots [amountCount].GetComponentInChildren<Carotte>().isNotAffectedByMaladie = false;
@@ -491,8 +490,7 @@ public partial class BunnyKiller : MonoBehaviour {
 					carotte.SetActive (true);
 					carotte.transform.localPosition = new Vector3 (0, 0.2f, -2);
 					carotte.transform.localPosition -= new Vector3 (0, 0, UnityEngine.Random.Range (0.0001f, 0.1f));
-					double valeur = moyenneCarotte;
-					carotte.GetComponentInChildren<Carotte>().valeur = valeur;
+					carotte.GetComponentInChildren<Carotte>().valeur = moyenneCarotte;
 					carotte.GetComponentInChildren<Carotte>().enemyNumber = this.currentLevel;
 					carotte.GetComponentInChildren<Carotte>().isNotAffectedByMaladie = true;
 					carotte.GetComponentInChildren<Carotte>().Start();
@@ -509,8 +507,7 @@ public partial class BunnyKiller : MonoBehaviour {
 				poolCarrots [amountCount].transform.SetParent (GameObject.Find ("PoolCarrots").transform);
 				poolCarrots [amountCount].transform.localPosition = new Vector3 (0, -0.45f, -2);
 				poolCarrots [amountCount].transform.localPosition -= new Vector3 (0, 0, UnityEngine.Random.Range (0.0001f, 0.1f));
-				double valeur = moyenneCarotte;
-				poolCarrots [amountCount].GetComponentInChildren<Carotte>().valeur = valeur;
+				poolCarrots [amountCount].GetComponentInChildren<Carotte>().valeur = moyenneCarotte;
 				poolCarrots [amountCount].GetComponentInChildren<Carotte>().enemyNumber = this.currentLevel;
 				poolCarrots [amountCount].GetComponentInChildren<Carotte>().isNotAffectedByMaladie = true;
 				poolCarrots [amountCount].GetComponentInChildren<Carotte>().Start();

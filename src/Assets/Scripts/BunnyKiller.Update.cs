@@ -252,8 +252,7 @@ public partial class BunnyKiller : MonoBehaviour
             TimeSpan diff = DateTime.Now - lastTime;
             if (diff.TotalSeconds >= 2)
             {
-                double runLong = diff.TotalSeconds - 2.0;
-                rattraperTemps(runLong);
+                rattraperTemps(diff.TotalSeconds - 2.0);
             }
             PlayerPrefs.SetInt("LastTimeYear", DateTime.Now.Year);
             PlayerPrefs.SetInt("LastTimeMonth", DateTime.Now.Month);
@@ -466,8 +465,7 @@ public partial class BunnyKiller : MonoBehaviour
         }
         else
         {
-            float temptimeRest = (duration + 1 - (Time.time - time)) / (duration + 1);
-            GameObject.Find("Power" + num + "CDDisc").GetComponent<Image>().fillAmount = temptimeRest;
+            GameObject.Find("Power" + num + "CDDisc").GetComponent<Image>().fillAmount = (duration + 1 - (Time.time - time)) / (duration + 1);
             GameObject.Find("Power" + num + "cdText").GetComponent<Text>().text = Mathf.RoundToInt(duration) - Mathf.CeilToInt(Time.time - time) + 1 + "s";
         }
     }

@@ -672,8 +672,7 @@ public partial class BunnyKiller : MonoBehaviour
 
 		for (int i = 0; i < 300; i++) {
 
-			string txt = i.ToString ();	
-			poolPomponsTexts [i] = GameObject.Find ("PomponAddText" + txt);
+			poolPomponsTexts [i] = GameObject.Find ("PomponAddText" + i);
 			poolPomponsTexts [i].transform.SetParent (GameObject.Find ("CarrotsAddTexts").transform);//Je cache les carottes dans ma poche
 			poolPomponsTexts [i].SetActive (false);
 		}
@@ -703,8 +702,7 @@ public partial class BunnyKiller : MonoBehaviour
 		poolPompons = new GameObject[3000];
 
 		for (int i = 0; i < 100; i++) {
-			string pomponNb = "Pompon" + i;
-			poolPompons [i] = GameObject.Find (pomponNb);
+			poolPompons [i] = GameObject.Find ("Pompon" + i);
 			poolPompons [i].transform.SetParent (GameObject.Find ("PoolPompons").transform);
 			poolPompons [i].SetActive (false);
 			poolPompons [i].GetComponent<pompon> ().cancelRamassage ();

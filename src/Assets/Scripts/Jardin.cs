@@ -1079,8 +1079,7 @@ public class Jardin : MonoBehaviour {
 				GameObject.Find ("ToxicImage").GetComponent<Button> ().enabled = true;
 			}
 			GameObject.Find ("ToxicImage").GetComponent<Image> ().color = new Color (1,1,1, 1 * (main.pourcentMaladie/99));
-			double retrait = carotsWon*((99-main.pourcentMaladie)/100d);
-			carotsWon = retrait;
+			carotsWon = carotsWon*((99-main.pourcentMaladie)/100d);
 			if (main.pourcentMaladie >= 99) {
 				GameObject.Find ("JardinMaladieText").GetComponent<Text> ().text = main.langue[130];
 			}
