@@ -169,7 +169,7 @@ public partial class BunnyKiller : MonoBehaviour
 						upgradeButton.damageMultiplicator = upgradeButton.damageMultiplicator * upgradeButton.effectAugmentation;
 					}
 				}
-				//[FromDPS] Dégâts qui dépendent des pets
+				//Dégâts qui dépendent des pets
 				if(upgradeButton.DPSFromPets > 0)
 				{
 					if(!isAuto)
